@@ -1,0 +1,93 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace B2040_Interop
+{
+    public class InteropUpdateState : IDisposable
+    {
+        /// <summary>
+        /// Read through on every call, so results track the struct's current contents. This object
+        /// never frees what it points to.
+        /// </summary>
+        unsafe readonly updateProgress_t* current;
+
+        public unsafe InteropUpdateState(updateProgress_t* progress) {
+            this.current = progress;
+        }
+        public unsafe string GetState() {
+            // Copies characters up to the terminating null, giving a fresh managed string on each
+            // call.
+            return new string(current->state);
+        }
+        public unsafe int GetProgress() {
+            return current->progress;
+        }
+
+        private void _finalize(bool disposing) {
+        }
+
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0) {
+            if (A_0)
+            {
+                _finalize(true);
+            }
+        }
+        public void Dispose() {
+            this.Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+
+    }
+
+    public class InteropRapidcountBUpdateController : IDisposable
+    {
+        unsafe readonly RCB2040Controller* processor;
+
+        unsafe byte* firmwareBuffer;
+
+        NativeUpdateProgressDelegate nativeCallback;
+
+        private delegate void NativeUpdateProgressDelegate(updateProgress_t progress);
+        public delegate void UpdateProgressDelegate(InteropUpdateState progress);
+        IntPtr nativeCallbackPtr;
+        private UpdateProgressDelegate managedCallback;
+
+        unsafe void _finalize(bool _deconstruct) {
+            libb2040.free(firmwareBuffer);
+            if (processor != null)
+            {
+                // Teardown is two steps: the deconstructor runs before delete releases the memory.
+                libb2040.RCB2040Controller_deconstruct(processor);
+                libb2040.delete(processor);
+            }
+        }
+
+        public unsafe void SetFirmwareContent(byte[] firmwareContent, int length)
+        {
+
+            // The image is copied into natively allocated memory that the garbage collector cannot
+            // move. length must not exceed firmwareContent.Length, or the copy throws
+            // IndexOutOfRangeException.
+            this.firmwareBuffer = (byte*) libb2040.malloc((uint)length);
+            for (var i = 0; i < length; i++)
+            {
+                this.firmwareBuffer[i] = firmwareContent[i];
+            }
+            libb2040.RCB2040Controller_setFirmwareContent(processor, firmwareBuffer, length);
+        }
+
+        public unsafe void ProcessUpdate() {
+            libb2040.RCB2040Controller_doUpdate(processor);
+        }
+
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0) {
+            if (A_0) {
+                this._finalize(true);
+            }
+        }
+        public void Dispose() {
+            this.Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+    }
+}

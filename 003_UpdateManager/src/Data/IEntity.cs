@@ -1,0 +1,9 @@
+namespace UpdateManager.Data
+{
+    /// <summary>
+    /// Basic interface for entity
+    /// </summary>
+    public interface IEntity
+    {
+    }
+}

@@ -1,0 +1,16 @@
+using UpdateManager.Data.Adapter;
+using UpdateManager.Services.Devices.ScaleCandy;
+using UpdateManager.Services.Devices.SharedComponents;
+
+namespace UpdateManager.Services.Devices.OblatraSmart
+{
+    /// <summary>
+    /// Base for OblatraSmart components; builds on DoublePowerComponentBase and adds nothing.
+    /// </summary>
+    public abstract class OblatraSmartComponents : DoublePowerComponentBase
+    {
+        protected OblatraSmartComponents()
+        {
+        }
+    }
+}

@@ -1,0 +1,23 @@
+namespace UpdateManager.Services.Devices.RapidcountT200R2.Demo
+{
+    using System.Collections.Generic;
+    using System.Drawing;
+    
+    /// <summary>
+    /// Marked as not using a license.
+    /// </summary>
+    [LicenseConstraint(UseLicense = false)]
+    public class RapidcountT200R2DemoDevice : DeviceBase<RapidcountT200R2DemoComponents>
+    {
+        private readonly IDevice<IDeviceComponent> _device;
+        
+        public RapidcountT200R2DemoDevice(IEnumerable<RapidcountT200R2DemoComponents> boards)
+            : base(boards)
+        {
+            // A real device with no boards, built only so its Image can be shown here.
+            _device = new RapidcountT200R2Device(null);
+        }
+
+        public override Image Image => _device.Image;
+    }
+}

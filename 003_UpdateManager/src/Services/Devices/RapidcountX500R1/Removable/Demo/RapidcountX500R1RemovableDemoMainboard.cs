@@ -1,0 +1,63 @@
+using System.Threading.Tasks;
+using UpdateManager.Data;
+using UpdateManager.Data.Adapter;
+using UpdateManager.Properties;
+using UpdateManager.Services.Devices.SharedComponents;
+
+namespace UpdateManager.Services.Devices.RapidcountX500R1.Removable.Demo
+{
+    /// <summary>
+    /// Offered only for removable connections, so no serial settings are given.
+    /// </summary>
+    [DataAdapterConstraint(Connection = ConnectionType.Removable)]
+    public class RapidcountX500R1RemovableDemoMainboard : RapidcountX500R1RemovableDemoComponents
+    {
+        #region Constructors
+
+        /// <summary>
+        /// Three operator steps. All three use the USB picture and the same first description key.
+        /// </summary>
+        public RapidcountX500R1RemovableDemoMainboard()
+        {
+            Priority = 1;
+
+            Descriptors[0] = new ComponentProcessDescriptor
+            {
+                Image = Resources.Removeable_Update_USB,
+                Description = "RapidcountX500RemovableMainboardDescription1"
+            };
+            Descriptors[1] = new ComponentProcessDescriptor
+            {
+                Image = Resources.Removeable_Update_USB,
+                Description = "RapidcountX500RemovableMainboardDescription1"
+            };
+            Descriptors[2] = new ComponentProcessDescriptor
+            {
+                Image = Resources.Removeable_Update_USB,
+                Description = "RapidcountX500RemovableMainboardDescription1"
+            };
+        }
+
+        #endregion
+
+
+        #region Methods
+
+        /// <summary>
+        /// Runs the simulated update, then reports Ok whatever DemoComponent returns. The demo ends
+        /// as a success unless DemoComponent throws.
+        /// </summary>
+        public override async Task<UpdateResult> UpdateAsync(UpdateContext context)
+        {
+            // Set before DemoComponent runs, because it receives this same context.
+            context.ComponentNameReference = "RapidcountX500R1RemovableDemoMainboard";
+            await new DemoComponent().UpdateAsync(context);
+            // Stored on the component as well as returned, so both read Ok.
+            UpdateResult = UpdateResultStatus.Ok;
+            return(new UpdateResult { Result = UpdateResultStatus.Ok });
+
+        }
+
+        #endregion
+    }
+}
