@@ -52,6 +52,17 @@ namespace B2040_Interop
         IntPtr nativeCallbackPtr;
         private UpdateProgressDelegate managedCallback;
 
+        public unsafe InteropRapidcountBUpdateController(UpdateProgressDelegate callback) {
+            managedCallback = callback;
+            nativeCallback = OnNativeProgress;
+            nativeCallbackPtr = Marshal.GetFunctionPointerForDelegate(nativeCallback);
+            processor = libb2040.RCB2040Controller_construct(nativeCallbackPtr);
+        }
+
+        private unsafe void OnNativeProgress(updateProgress_t progress) {
+            managedCallback(new InteropUpdateState(&progress));
+        }
+
         unsafe void _finalize(bool _deconstruct) {
             libb2040.free(firmwareBuffer);
             if (processor != null)

@@ -5,7 +5,7 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
 using GalaSoft.MvvmLight.Ioc;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using UpdateManager.Services.Devices;
 using UpdateManager.Services.Logger;
 using UpdateManager.Services.Repositories;

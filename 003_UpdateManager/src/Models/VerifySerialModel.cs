@@ -4,7 +4,7 @@ using System.Linq;
 using System.Diagnostics;
 using System.Reflection;
 using GalaSoft.MvvmLight.Ioc;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using UpdateManager.Helper;
 using UpdateManager.Models.DeviceVerification;
 using UpdateManager.Services.Devices;

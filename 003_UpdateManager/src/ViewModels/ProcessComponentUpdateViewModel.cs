@@ -7,7 +7,7 @@ namespace UpdateManager.ViewModels
     using GalaSoft.MvvmLight;
     using GalaSoft.MvvmLight.CommandWpf;
     using GalaSoft.MvvmLight.Messaging;
-    using Microsoft.Practices.ServiceLocation;
+    using CommonServiceLocator;
     using Models;
     using Newtonsoft.Json;
     using Services.Devices;

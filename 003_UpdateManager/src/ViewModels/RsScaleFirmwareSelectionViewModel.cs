@@ -3,7 +3,7 @@ namespace UpdateManager.ViewModels
     using log4net;
     using GalaSoft.MvvmLight;
     using GalaSoft.MvvmLight.CommandWpf;
-    using Microsoft.Practices.ServiceLocation;
+    using CommonServiceLocator;
     using Models;
     using Properties;
     using Services.Devices;

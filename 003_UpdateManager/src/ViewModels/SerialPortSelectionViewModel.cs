@@ -2,7 +2,7 @@ namespace UpdateManager.ViewModels
 {
     using GalaSoft.MvvmLight;
     using GalaSoft.MvvmLight.CommandWpf;
-    using Microsoft.Practices.ServiceLocation;
+    using CommonServiceLocator;
     using Models;
     using System.Collections.ObjectModel;
     using System.Linq;

@@ -6,7 +6,7 @@ using System.Linq;
 using System.Windows.Input;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.CommandWpf;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using UpdateManager.Models;
 using UpdateManager.Services.Devices;
 using UpdateManager.Services.Logger;

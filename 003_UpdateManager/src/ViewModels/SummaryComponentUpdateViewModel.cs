@@ -3,7 +3,7 @@ using GalaSoft.MvvmLight.CommandWpf;
 using System.Linq;
 using System.Windows.Input;
 using System.Collections.Generic;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using GalaSoft.MvvmLight.Ioc;
 using UpdateManager.Data;
 using UpdateManager.Models;

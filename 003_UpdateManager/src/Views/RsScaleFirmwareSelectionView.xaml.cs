@@ -12,7 +12,7 @@ using System.Windows.Threading;
 using UpdateManager.Properties;
 using UpdateManager.Converter;
 using UpdateManager.Helper;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using UpdateManager.Services.Logger;
 
 namespace UpdateManager.Views

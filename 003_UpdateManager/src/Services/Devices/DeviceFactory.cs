@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using GalaSoft.MvvmLight.Ioc;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using UpdateManager.Data;
 using UpdateManager.Services.Logger;
 using UpdateManager.Services.Repositories;

@@ -1,5 +1,5 @@
 using System.Threading.Tasks;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using UpdateManager.Data.Adapter;
 using UpdateManager.Properties;
 using UpdateManager.Services.Devices.ScaleCandy;

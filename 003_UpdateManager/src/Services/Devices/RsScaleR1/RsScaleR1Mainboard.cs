@@ -3,7 +3,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using UpdateManager.Data;
 using UpdateManager.Services.Logger;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using UpdateManager.Services.Devices.SharedComponents;
 using rt.Devices.RsScale;
 using static rt.Devices.RsScale.Types;

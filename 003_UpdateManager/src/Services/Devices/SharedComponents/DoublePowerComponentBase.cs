@@ -47,7 +47,7 @@ namespace UpdateManager.Services.Devices.SharedComponents
                 // Firmware is sent in bodies of at most this many bytes.
                 const int maxBodyLength = 128;
 
-                var logger = Microsoft.Practices.ServiceLocation.ServiceLocator.Current.GetInstance<ILogger>();
+                var logger = CommonServiceLocator.ServiceLocator.Current.GetInstance<ILogger>();
 
                 context.Progress.Report(new UpdateState { IsConnecting = true });
                 // First() throws when no component has that name. This runs before any try block,
@@ -453,7 +453,7 @@ namespace UpdateManager.Services.Devices.SharedComponents
         /// </summary>
         private Status isACableProblem()
         {
-            var logger = Microsoft.Practices.ServiceLocation.ServiceLocator.Current.GetInstance<ILogger>();
+            var logger = CommonServiceLocator.ServiceLocator.Current.GetInstance<ILogger>();
 
             try
             {

@@ -3,7 +3,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using UpdateManager.Services.Logger;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using B2040_Interop;
 
 namespace UpdateManager.Services.Devices.SharedComponents

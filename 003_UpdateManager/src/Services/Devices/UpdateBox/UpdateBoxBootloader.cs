@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Text;
 using System.Threading;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using UpdateManager.Data.Adapter;
 using UpdateManager.Data.Crc;
 using UpdateManager.Services.Logger;

@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Management;
 using System.Threading.Tasks;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Newtonsoft.Json.Linq;
 using UpdateManager.Data;
 using UpdateManager.Data.Adapter;
