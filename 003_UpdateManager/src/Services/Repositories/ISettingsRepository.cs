@@ -1,0 +1,11 @@
+using System.Threading.Tasks;
+
+namespace UpdateManager.Services.Repositories
+{
+    public interface ISettingsRepository
+    {
+        Task<T> Get<T>(string key);
+
+        Task Update(string key, string value);
+    }
+}

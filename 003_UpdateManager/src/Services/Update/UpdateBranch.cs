@@ -1,0 +1,11 @@
+namespace UpdateManager.Services.Update
+{
+    /// <summary>
+    /// The branch of program and firmware releases the update service is asked for.
+    /// </summary>
+    public enum UpdateBranch
+    {
+        Release,
+        Beta
+    }
+}
