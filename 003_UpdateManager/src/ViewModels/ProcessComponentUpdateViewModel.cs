@@ -13,17 +13,13 @@ namespace UpdateManager.ViewModels
     using Services.Devices;
     using Services.Logger;
     using Services.Repositories;
-    using Services.Configuration;
     using System.Windows.Input;
     using System.Linq;
-    using Services.SerialPortWatcher;
     using System.Windows.Shell;
     using UpdateManager.ViewModels.Messages;
     using UpdateManager.Services;
     using log4net;
     using UpdateManager.Converter;
-    using UpdateManager.Events;
-    using UpdateManager.Managers;
     using UpdateManager.Models.DeviceVerification;
     using System.Diagnostics;
     using System.Windows;

@@ -9,7 +9,6 @@ namespace UpdateManager.ViewModels
     using Services.Devices;
     using Services.Logger;
     using Services.Repositories;
-    using Services.Configuration;
     using System.Linq;
     using System.Collections.ObjectModel;
     using System.Windows.Input;
@@ -19,7 +18,6 @@ namespace UpdateManager.ViewModels
     using rt.Devices.RsScale;
     using System.Threading.Tasks;
     using System.Windows;
-    using UpdateManager.Managers;
 
     /// <summary>
     /// Logic for selecting RS Scale Firmware.

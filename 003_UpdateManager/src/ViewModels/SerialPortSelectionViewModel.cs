@@ -15,7 +15,6 @@ namespace UpdateManager.ViewModels
     using System.IO.Ports;
     using GalaSoft.MvvmLight.Ioc;
     using System.Windows.Input;
-    using Services.Configuration;
     using Data.Adapter;
 
     /// <summary>

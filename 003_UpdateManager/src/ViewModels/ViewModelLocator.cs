@@ -1,6 +1,5 @@
 using CommonServiceLocator;
 using GalaSoft.MvvmLight.Ioc;
-using CefSharp;
 using UpdateManager.Models;
 
 namespace UpdateManager.ViewModels

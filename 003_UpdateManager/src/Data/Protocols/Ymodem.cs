@@ -15,9 +15,9 @@ namespace UpdateManager.Data.Protocols
        
         public const byte ACK = 0x06;
 
-        public const byte NAK = 15;
+        public const byte NAK = 0x15;
 
-        public const byte CRC = 43;
+        public const byte CRC = 0x43;
 
         private Crc16Ccitt _crc;
 

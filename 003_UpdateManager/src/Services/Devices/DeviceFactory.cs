@@ -7,7 +7,6 @@ using CommonServiceLocator;
 using UpdateManager.Data;
 using UpdateManager.Services.Logger;
 using UpdateManager.Services.Repositories;
-using UpdateManager.Services.UI;
 
 namespace UpdateManager.Services.Devices
 {

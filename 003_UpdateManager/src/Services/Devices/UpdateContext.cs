@@ -6,12 +6,10 @@ using System.IO.Ports;
 using GalaSoft.MvvmLight.Ioc;
 using CommonServiceLocator;
 using RawDiskLib;
-using RawDiskLib.SafeHandles;
 using UpdateManager.Data;
 using UpdateManager.Data.Adapter;
 using UpdateManager.Properties;
 using UpdateManager.Services.Logger;
-using UpdateManager.Services.SerialPort;
 
 namespace UpdateManager.Services.Devices
 {

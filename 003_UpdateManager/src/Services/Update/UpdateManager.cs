@@ -13,7 +13,6 @@ using UpdateManager.Converter;
 using UpdateManager.Helper;
 using UpdateManager.Services.Logger;
 using UpdateManager.Services.Repositories;
-using UpdateManager.Shared.Services;
 using UpdateManager.ViewModels.Messages;
 using GalaSoft.MvvmLight.Messaging;
 using UpdateManager.Properties;

@@ -11,7 +11,6 @@ using UpdateManager.Helper;
 using UpdateManager.Properties;
 using UpdateManager.Services.Logger;
 using UpdateManager.ViewModels;
-using UpdateManager.Views.Controls;
 using Application = System.Windows.Application;
 using Cursors = System.Windows.Input.Cursors;
 

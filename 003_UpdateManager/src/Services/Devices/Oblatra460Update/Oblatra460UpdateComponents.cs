@@ -1,7 +1,6 @@
 namespace UpdateManager.Services.Devices.Oblatra460Update
 {
     using UpdateManager.Data.Adapter;
-    using UpdateManager.Instrumentation;
     using UpdateManager.Properties;
     using UpdateManager.Services.Devices.SharedComponents;
 

@@ -1,5 +1,4 @@
 using UpdateManager.Data.Adapter;
-using UpdateManager.Services.Devices.ScaleCandy;
 using UpdateManager.Services.Devices.SharedComponents;
 
 namespace UpdateManager.Services.Devices.OblatraSmart

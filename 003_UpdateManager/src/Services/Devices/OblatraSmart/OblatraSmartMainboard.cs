@@ -2,7 +2,6 @@ using System.Threading.Tasks;
 using CommonServiceLocator;
 using UpdateManager.Data.Adapter;
 using UpdateManager.Properties;
-using UpdateManager.Services.Devices.ScaleCandy;
 using UpdateManager.Services.Devices.SharedComponents;
 using UpdateManager.Services.Logger;
 

@@ -2,7 +2,6 @@ namespace UpdateManager.Services.Devices.OblatraSmartPro
 {
     using System.Threading.Tasks;
     using UpdateManager.Data.Adapter;
-    using UpdateManager.Instrumentation;
     using UpdateManager.Properties;
 
     /// <summary>

@@ -7,10 +7,7 @@ using UpdateManager.Data.Adapter;
 
 namespace UpdateManager.Services.Devices.SharedComponents
 {
-    using UpdateManager.Localization;
     using UpdateManager.Properties;
-    using UpdateManager.Data.UpdateLog;
-    using UpdateManager.Services.DataIO;
     using UpdateManager.Services.Logger;
 
     /// <summary>
@@ -234,7 +231,7 @@ namespace UpdateManager.Services.Devices.SharedComponents
                                     return new UpdateResult { Result = UpdateResultStatus.OblatraFailure };
                                 }
                                 else
-                                if (context.ComponentNameReference == "OblatraSmartPlus")
+                                if (context.ComponentNameReference == "OblatraSmartPlusMainboard")
                                 {
                                     // This component returns without logging or a progress reset.
                                     return new UpdateResult { Result = UpdateResultStatus.Failed };
@@ -254,7 +251,7 @@ namespace UpdateManager.Services.Devices.SharedComponents
                                 logger.WriteLine(LogLevel.Info, String.Format("{0}, Possible problems: Device is not in the right mode, cable is not connected or cable break", context.ComponentNameReference));
                             }
                             else 
-                                if(context.ComponentNameReference == "OblatraSmartPlus"){
+                                if(context.ComponentNameReference == "OblatraSmartPlusMainboard"){
                                     return new UpdateResult { Result = UpdateResultStatus.Failed };
                                 }
                             else

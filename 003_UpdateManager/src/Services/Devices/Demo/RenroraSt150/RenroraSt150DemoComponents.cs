@@ -1,8 +1,5 @@
 using UpdateManager.Data;
 using UpdateManager.Data.Adapter;
-using UpdateManager.Services.Config;
-using UpdateManager.Services.Devices.SharedComponents.Renrora;
-using UpdateManager.Services.Devices.SharedComponents.SystemBased;
 using UpdateManager.Services.Logger;
 
 namespace UpdateManager.Services.Devices.Demo.RenroraSt150

@@ -1,4 +1,3 @@
-using UpdateManager.Services.Devices.ScaleCandy.Demo;
 using UpdateManager.Services.Devices.SharedComponents;
 
 namespace UpdateManager.Services.Devices.OblatraSmart.Demo

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Drawing;
-using UpdateManager.Services.Devices.ScaleCandy.Demo;
 
 namespace UpdateManager.Services.Devices.OblatraSmart.Demo
 {

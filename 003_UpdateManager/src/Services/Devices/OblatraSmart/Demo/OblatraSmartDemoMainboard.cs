@@ -1,7 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using UpdateManager.Services.Devices.ScaleCandy;
-using UpdateManager.Services.Devices.ScaleCandy.Demo;
 using UpdateManager.Services.Devices.SharedComponents;
 using UpdateManager.Services.Logger;
 

@@ -1,13 +1,12 @@
 namespace UpdateManager.Services.Devices.OblatraSmartSd.Removeable
 {
     using UpdateManager.Data.Adapter;
-    using UpdateManager.Instrumentation;
     using UpdateManager.Properties;
     using UpdateManager.Services.Devices.SharedComponents;
 
     /// <summary>
     /// This is the base for OblatraSmartProSdRemovableDevice boards.
-    /// OblatraSmartSd.Removable.OblatraSmartSdRemovableMainboard derives it.
+    /// OblatraSmartSd.Removable.OblatraSmartProSdRemovableMainboard derives it.
     /// </summary>
     public abstract class OblatraSmartProSdRemovableComponents : DiskDumpComponentBase
     {

@@ -2,7 +2,6 @@ namespace UpdateManager.Services.Devices.OblatraSmartSd.Removeable
 {
     using System.Threading.Tasks;
     using UpdateManager.Data.Adapter;
-    using UpdateManager.Instrumentation;
     using UpdateManager.Properties;
     using UpdateManager.Services.Devices.SharedComponents;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Drawing;
-using UpdateManager.Services.Licensing;
 
 namespace UpdateManager.Services.Devices.RapidcountT250R1.Demo
 {

@@ -1,6 +1,5 @@
 using UpdateManager.Data;
 using UpdateManager.Data.Adapter;
-using UpdateManager.Services.Config;
 using UpdateManager.Services.Devices.SharedComponents;
 
 namespace UpdateManager.Services.Devices.RapidcountX500R1.Removable

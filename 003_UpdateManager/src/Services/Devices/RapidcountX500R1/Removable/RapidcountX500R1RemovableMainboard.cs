@@ -28,12 +28,12 @@ namespace UpdateManager.Services.Devices.RapidcountX500R1.Removable
             this.Descriptors[1] = new ComponentProcessDescriptor
             {
                 Image = Properties.Resources.Removeable_Update_USB,
-                Description = "RapidcountX500RemovableMainboardDescription1"
+                Description = "RapidcountX500RemovableMainboardDescription2"
             };
             this.Descriptors[2] = new ComponentProcessDescriptor
             {
                 Image = Properties.Resources.Removeable_Update_USB,
-                Description = "RapidcountX500RemovableMainboardDescription1"
+                Description = "RapidcountX500RemovableMainboardDescription3"
             };
         }
 

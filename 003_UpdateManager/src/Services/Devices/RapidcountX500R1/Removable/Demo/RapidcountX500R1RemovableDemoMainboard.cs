@@ -29,12 +29,12 @@ namespace UpdateManager.Services.Devices.RapidcountX500R1.Removable.Demo
             Descriptors[1] = new ComponentProcessDescriptor
             {
                 Image = Resources.Removeable_Update_USB,
-                Description = "RapidcountX500RemovableMainboardDescription1"
+                Description = "RapidcountX500RemovableMainboardDescription2"
             };
             Descriptors[2] = new ComponentProcessDescriptor
             {
                 Image = Resources.Removeable_Update_USB,
-                Description = "RapidcountX500RemovableMainboardDescription1"
+                Description = "RapidcountX500RemovableMainboardDescription3"
             };
         }
 

@@ -2,19 +2,17 @@ namespace UpdateManager.Services.Devices.OblatraSmartSd.Removable
 {
     using System.Threading.Tasks;
     using UpdateManager.Data.Adapter;
-    using UpdateManager.Instrumentation;
     using UpdateManager.Properties;
     using UpdateManager.Services.Devices.OblatraSmartSd.Removeable;
 
     /// <summary>
-    /// This shares its class name and description keys with the mainboard in the Removeable
-    /// namespace. It derives OblatraSmartProSdRemovableComponents, so it fits only a
-    /// OblatraSmartProSdRemovableDevice.
+    /// The mainboard of the OblatraSmartProSdRemovableDevice. It shares its description keys with
+    /// the OblatraSmartSdRemovableMainboard.
     /// </summary>
     [DataAdapterConstraint(Connection = ConnectionType.Removable)]
-    public class OblatraSmartSdRemovableMainboard : OblatraSmartProSdRemovableComponents
+    public class OblatraSmartProSdRemovableMainboard : OblatraSmartProSdRemovableComponents
     {
-        public OblatraSmartSdRemovableMainboard()
+        public OblatraSmartProSdRemovableMainboard()
         {
             Priority = 1;
             Descriptors[0] = new ComponentProcessDescriptor { Image = Resources.Removeable_Update_microSD_Karte, Description = "OblatraSmartSdRemovableMainboardDescription1" };
@@ -24,9 +22,7 @@ namespace UpdateManager.Services.Devices.OblatraSmartSd.Removable
 
         public override Task<UpdateResult> UpdateAsync(UpdateContext context)
         {
-            // The name string is the same as the other OblatraSmartSdRemovableMainboard's, so
-            // both run under one name.
-            context.ComponentNameReference = "OblatraSmartSdRemovableMainboard";
+            context.ComponentNameReference = "OblatraSmartProSdRemovableMainboard";
             return base.UpdateAsync(context);
         }
     }

@@ -1,0 +1,8 @@
+namespace UpdateManager.Data.Adapter
+{
+    public enum DeviceChangedState
+    {
+        Attached,
+        Removed
+    }
+}

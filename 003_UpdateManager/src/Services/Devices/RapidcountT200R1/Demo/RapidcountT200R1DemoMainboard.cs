@@ -1,0 +1,29 @@
+using System.Threading.Tasks;
+using UpdateManager.Services.Devices.SharedComponents;
+
+namespace UpdateManager.Services.Devices.RapidcountT200R1.Demo
+{
+    public class RapidcountT200R1DemoMainboard : RapidcountT200R1DemoComponents
+    {
+        /// <summary>
+        /// Takes the real mainboard's priority and steps, so the demo keeps its order and pictures.
+        /// </summary>
+        public RapidcountT200R1DemoMainboard()
+        {
+            var component = new RapidcountT200R1Mainboard();
+
+            Priority = component.Priority;
+            Descriptors = component.Descriptors;
+        }
+
+        /// <summary>
+        /// Runs a new DemoComponent on each call, then stores its outcome here and returns it.
+        /// </summary>
+        public override async Task<UpdateResult> UpdateAsync(UpdateContext context)
+        {
+            var status = await new DemoComponent().UpdateAsync(context);
+            UpdateResult = status.Result;
+            return status;
+        }
+    }
+}
