@@ -10,7 +10,8 @@ namespace UpdateManager.Data.Adapter
 {
     /// <summary>
     /// A removable drive, such as "E:", that components write firmware files onto. It has no byte
-    /// stream: the drive is formatted, written as a file system and ejected.
+    /// stream: the drive is formatted, written as a file system and ejected. A target that is a
+    /// folder rather than a drive letter is emptied by FormatDrive and needs no eject.
     /// </summary>
     public class RemovableDataAdapter : DataAdapterBase
     {
@@ -25,7 +26,9 @@ namespace UpdateManager.Data.Adapter
 
         public string TargetDrive { get; set; }
 
-        public override bool IsOpen => TargetDrive != null && Directory.Exists(TargetDrive + @"\");
+        public override bool IsOpen => TargetDrive != null && Directory.Exists(IsDriveLetter ? TargetDrive + @"\" : TargetDrive);
+
+        private bool IsDriveLetter => TargetDrive != null && TargetDrive.Length == 2 && TargetDrive[1] == ':';
 
         public override void Open()
         {
@@ -42,6 +45,18 @@ namespace UpdateManager.Data.Adapter
         {
             try
             {
+                if (!IsDriveLetter)
+                {
+                    foreach (var entry in new DirectoryInfo(TargetDrive).GetFileSystemInfos())
+                    {
+                        if (entry is DirectoryInfo directory)
+                            directory.Delete(true);
+                        else
+                            entry.Delete();
+                    }
+                    return true;
+                }
+
                 using (var searcher = new ManagementObjectSearcher($"select * from Win32_Volume where DriveLetter = '{TargetDrive}'"))
                 {
                     foreach (ManagementObject volume in searcher.Get())
@@ -64,6 +79,9 @@ namespace UpdateManager.Data.Adapter
         /// </summary>
         public bool Eject()
         {
+            if (!IsDriveLetter)
+                return Directory.Exists(TargetDrive);
+
             try
             {
                 using (var handle = CreateFile($@"\\.\{TargetDrive}", GenericRead | GenericWrite, FileShareReadWrite, IntPtr.Zero, OpenExisting, 0, IntPtr.Zero))

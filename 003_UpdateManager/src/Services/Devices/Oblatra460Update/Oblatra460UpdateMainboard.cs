@@ -206,14 +206,14 @@ namespace UpdateManager.Services.Devices.Oblatra460Update
                 const int maxTry = 3;
                 var actualTry = maxTry;
                 // Full 128-byte packets plus one short packet for any remainder. For example, 1000
-                // bytes gives 7 full packets (percentByPacket is 100/7) and then 8 packets in all.
+                // bytes gives 7 full packets and then 8 packets in all (percentByPacket is 100/8).
                 var packets = firmwareBytes.Length / 128;
-                var percentByPacket = 100.0 / packets;
                 var endByte = (byte)0x33;
                 var remainingBytes = firmwareBytes.Length % 128;
 
                 if (remainingBytes != 0)
                     packets++;
+                var percentByPacket = 100.0 / packets;
 
                 for (var i = 0; i < packets; i++)
                 {
@@ -300,7 +300,7 @@ namespace UpdateManager.Services.Devices.Oblatra460Update
 
                     logger.WriteLine(LogLevel.Debug, $"Packet {i}/{packets - 1} sent.");
 
-                    context.Progress.Report(new UpdateState { Progress = i });
+                    context.Progress.Report(new UpdateState { Progress = (int)(percentByPacket * (i + 1)) });
                 }
 
                 // Finish: send 0x36 and expect it echoed. The number of attempts is the remaining

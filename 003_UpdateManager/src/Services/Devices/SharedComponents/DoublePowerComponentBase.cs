@@ -269,8 +269,8 @@ namespace UpdateManager.Services.Devices.SharedComponents
 
                 try
                 {
-                    // Example: with 3 packets, progress reports 0, 33 and 66. Reaching 100 is
-                    // never reported here.
+                    // Example: with 3 packets, progress reports 0, 33 and 66 before the packets
+                    // and 100 once all are accepted.
                     var onePercentProgress = 100.0 / maximumBodyLength;
                     // A single retry budget is shared by all packets. It is restored to 3 whenever
                     // a compared byte matches.
@@ -387,6 +387,7 @@ namespace UpdateManager.Services.Devices.SharedComponents
                         awaited = null;
                     }
                     this.DataAdapter.Close();
+                    context.Progress.Report(new UpdateState { Progress = 100 });
                     return new UpdateResult { Result = this.UpdateResult = UpdateResultStatus.Success };
                 }
                 catch (OperationCanceledException e)

@@ -1,0 +1,146 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using GalaSoft.MvvmLight.Ioc;
+using Ionic.Zip;
+using UpdateManager.Data;
+using UpdateManager.Data.Adapter;
+using UpdateManager.Services.Devices;
+using UpdateManager.Services.Devices.RapidcountT200R2.Demo;
+using UpdateManager.Services.Devices.RapidcountX500R2.Removable;
+using UpdateManager.Services.Devices.Removable.RapidcountX300P;
+using UpdateManager.Services.Devices.RenroraSt150;
+using UpdateManager.Services.Devices.RsScaleR1;
+using Xunit;
+
+namespace UpdateManager.Tests.Devices
+{
+    /// <summary>The removable-target mechanisms over a temp folder, the RS scale on its driver's stand-in, and a demo board.</summary>
+    public class RemovableAndOtherComponentTests
+    {
+        public RemovableAndOtherComponentTests()
+        {
+            TestServices.Ensure();
+        }
+
+        private static string TempFolder() => Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
+
+        [Fact]
+        public async Task FileCopyPutsTheFirmwareOnTheFormattedTarget()
+        {
+            var target = TempFolder();
+            File.WriteAllText(Path.Combine(target, "old.txt"), "old");
+            var image = FirmwareBuilder.Image(64);
+
+            var (result, progress) = await TestServices.Run(new RapidcountX500R2RemovableMainboard(),
+                FirmwareBuilder.With("RapidcountX500R2RemovableDevice", "RapidcountX500R2RemovableMainboard", image, "FW12"),
+                new RemovableDataAdapter { TargetDrive = target });
+
+            Assert.Equal(UpdateResultStatus.Success, result.Result);
+            Assert.Equal(100, progress.Last);
+            Assert.Equal(image, File.ReadAllBytes(target + @"\AIN\FW12.AIN"));
+            Assert.False(File.Exists(Path.Combine(target, "old.txt")));
+        }
+
+        [Fact]
+        public async Task FileCopyRefusesAReferenceThatIsNoPlainFileName()
+        {
+            var (result, _) = await TestServices.Run(new RapidcountX500R2RemovableMainboard(),
+                FirmwareBuilder.With("RapidcountX500R2RemovableDevice", "RapidcountX500R2RemovableMainboard", FirmwareBuilder.Image(64), "../FW12"),
+                new RemovableDataAdapter { TargetDrive = TempFolder() });
+
+            Assert.Equal(UpdateResultStatus.Failed, result.Result);
+        }
+
+        [Fact]
+        public async Task ArchiveUpdateExtractsThePackageOntoTheTarget()
+        {
+            var target = TempFolder();
+            byte[] archive;
+            using (var zip = new ZipFile())
+            using (var stream = new MemoryStream())
+            {
+                zip.AddEntry("update/firmware.bin", new byte[] { 1, 2, 3 });
+                zip.Save(stream);
+                archive = stream.ToArray();
+            }
+
+            var (result, progress) = await TestServices.Run(new RenroraSt150Mainboard(),
+                FirmwareBuilder.With("RenroraSt150Device", "RenroraSt150Mainboard", archive),
+                new RemovableDataAdapter { TargetDrive = target });
+
+            Assert.Equal(UpdateResultStatus.Success, result.Result);
+            Assert.Equal(100, progress.Last);
+            Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(Path.Combine(target, "update", "firmware.bin")));
+        }
+
+        [Fact]
+        public async Task DiskDumpFailsWithoutAnImage()
+        {
+            var (result, _) = await TestServices.Run(new RapidcountX300PRemovableMainboard(),
+                FirmwareBuilder.With("RapidcountX300PRemovableDevice", "RapidcountX300PRemovableMainboard", new byte[0]),
+                new RemovableDataAdapter { TargetDrive = TempFolder() });
+
+            Assert.Equal(UpdateResultStatus.Failed, result.Result);
+        }
+
+        private static Firmware Currency(string name, params decimal[] weights)
+        {
+            return new Firmware
+            {
+                Device = "RsScaleR1Device",
+                SupportedCurrencies = new[] { name },
+                Components = new[]
+                {
+                    new FirmwareComponent
+                    {
+                        Name = "RsScaleR1Mainboard",
+                        Data = new FirmwareComponentData
+                        {
+                            Currency = weights.Select((w, i) => new FirmwareComponentDataCurrency { Type = i == 0 ? "Coin" : "Bill", Value = w, Denomination = i + 1, Text = name + i }).ToArray()
+                        }
+                    }
+                }
+            };
+        }
+
+        [Fact]
+        public async Task RsScaleMainboardWritesTheThreeCurrencyProfiles()
+        {
+            SimpleIoc.Default.Register<IList<Firmware>>(() => new List<Firmware> { Currency("EUR", 7.5m, 0.9m), null, Currency("CHF", 4.4m) });
+            try
+            {
+                var progress = new ProgressLog();
+                var result = await new RsScaleR1Mainboard().UpdateAsync(new UpdateContext(new Firmware { Device = "RsScaleR1Device" }, progress, new DataAdapterBase[0]));
+
+                Assert.Equal(UpdateResultStatus.Success, result.Result);
+                Assert.Equal(100, progress.Last);
+                var scale = new rt.Devices.RsScale.RsScale();
+                Assert.Equal("EUR", await scale.GetCurrencyNameAsync(1));
+                Assert.Equal("CHF", await scale.GetCurrencyNameAsync(3));
+
+                SimpleIoc.Default.Unregister<IList<Firmware>>();
+                SimpleIoc.Default.Register<IList<Firmware>>(() => new List<Firmware> { Currency("USD", 5m) });
+                result = await new RsScaleR1Mainboard().UpdateAsync(new UpdateContext(new Firmware { Device = "RsScaleR1Device" }, new ProgressLog(), new DataAdapterBase[0]));
+                Assert.Equal(UpdateResultStatus.Failed, result.Result);
+            }
+            finally
+            {
+                SimpleIoc.Default.Unregister<IList<Firmware>>();
+            }
+        }
+
+        [Fact]
+        public async Task DemoBoardSimulatesASuccessfulUpdate()
+        {
+            var board = new RapidcountT200R2DemoMainboard();
+
+            var (result, progress) = await TestServices.Run(board, new Firmware(), null);
+
+            Assert.Equal(UpdateResultStatus.Success, result.Result);
+            Assert.Equal(100, progress.Last);
+            Assert.False(board.CanUpdate);
+        }
+    }
+}
