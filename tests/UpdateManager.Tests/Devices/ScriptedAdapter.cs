@@ -19,9 +19,12 @@ namespace UpdateManager.Tests.Devices
         private readonly Queue<byte> _answers = new Queue<byte>();
         private bool _open;
 
-        public ScriptedAdapter(Func<byte[], IEnumerable<byte>> device)
+        /// <param name="greeting">What the far end sends before anything is written to it.</param>
+        public ScriptedAdapter(Func<byte[], IEnumerable<byte>> device, params byte[] greeting)
         {
             _device = device;
+            foreach (var b in greeting)
+                _answers.Enqueue(b);
         }
 
         public List<byte[]> Written { get; } = new List<byte[]>();

@@ -18,8 +18,8 @@ namespace UpdateManager.Services.Devices.SharedComponents
         private int _lastPercentageProgress = 0;
         private object _lock = new object();
         /// <summary>
-        /// These three fields are static, so every instance and every call shares one controller,
-        /// one last state and one cancellation source.
+        /// These three fields are static, so every instance shares the controller, last state and
+        /// cancellation source of the update that runs; each update creates its own controller.
         /// </summary>
         private static InteropRapidcountBUpdateController _component;
         private static UpdateState _currentState;
@@ -48,7 +48,7 @@ namespace UpdateManager.Services.Devices.SharedComponents
 
                 // CONNECTING is ignored and a repeated UPDATING percentage is dropped. Any other
                 // state marks the run as failed without reporting it.
-                _stateNotifier += progress =>
+                _stateNotifier = progress =>
                 {
                     try
                     {
@@ -94,9 +94,10 @@ namespace UpdateManager.Services.Devices.SharedComponents
                 };
                 try
                 {
-                    // Created on the first call only and reused by later calls.
-                    if(_component == null)
-                        _component = new InteropRapidcountBUpdateController(_stateNotifier);
+                    // A controller reports to the notifier it was created with, so each update
+                    // gets its own.
+                    _component?.Dispose();
+                    _component = new InteropRapidcountBUpdateController(_stateNotifier);
                     // Must exist before ProcessUpdate, because a callback reaching 100 % cancels
                     // it.
                     _cancel = new CancellationTokenSource();
