@@ -109,7 +109,8 @@ namespace UpdateManager.Models
             {
                 var offerValidator = new OfferValidator();
                 offerValidator.Validate(serial.ToUpper(), validations);
-                if (validations.Count > 0) { return; }
+                // Serials the offer validator knows belong to devices that cannot be updated.
+                IsDeviceUnsupported = validations.Count > 0;
             }
 
             // DEMO is checked only when no offer matched.
