@@ -245,14 +245,5 @@ namespace UpdateManager
             window.ShowInTaskbar = true;
             window.ShowActivated = true;
         }
-
-        /// <summary>
-        /// Pairs update details with the manager that reported them for the install prompt.
-        /// </summary>
-        private class ArrivedUpdate
-        {
-            public Services.Update.UpdateAvailableEventArgs Details { get; set; }
-            public Services.Update.UpdateManager UpdateManager { get; set; }
-        }
     }
 }

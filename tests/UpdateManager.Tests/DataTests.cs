@@ -126,18 +126,5 @@ namespace UpdateManager.Tests
                 Assert.EndsWith("failed", logger.Lines[1]);
             }
         }
-
-        private class RecordingLogger : ILogger
-        {
-            public List<string> Lines { get; } = new List<string>();
-
-            public void Write(LogLevel level, char symbol) => Lines.Add(symbol.ToString());
-
-            public void Write(LogLevel level, string message) => Lines.Add(message);
-
-            public void WriteLine(LogLevel level, string message) => Lines.Add(message);
-
-            public void WriteLine(LogLevel level, string message, Exception exception) => Lines.Add(message);
-        }
     }
 }

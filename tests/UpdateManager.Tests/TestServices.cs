@@ -47,4 +47,24 @@ namespace UpdateManager.Tests
 
         public int Last => Reports[Reports.Count - 1].Progress;
     }
+
+    /// <summary>Keeps every line written to it.</summary>
+    internal sealed class RecordingLogger : ILogger
+    {
+        public List<string> Lines { get; } = new List<string>();
+
+        public void Write(LogLevel level, char symbol) => Add(symbol.ToString());
+
+        public void Write(LogLevel level, string message) => Add(message);
+
+        public void WriteLine(LogLevel level, string message) => Add(message);
+
+        public void WriteLine(LogLevel level, string message, Exception exception) => Add(message);
+
+        private void Add(string line)
+        {
+            lock (Lines)
+                Lines.Add(line);
+        }
+    }
 }
