@@ -64,6 +64,7 @@ namespace UpdateManager
                         // could be shutdowns.
                     }
                 }
+                return;
             }
 
             // Runs on the thread pool, so showing the window is marshalled to the UI thread. Each
@@ -90,14 +91,14 @@ namespace UpdateManager
             });
 
             // Working data lives under the all-users application data folder.
-            var workingDirPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), Properties.Resources.WorkingDirCompany, Properties.Resources.WorkingDirApplication);
+            var workingDirPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), UpdateManager.Properties.Resources.WorkingDirCompany, UpdateManager.Properties.Resources.WorkingDirApplication);
 
             var sqliteDbPath = Path.Combine(workingDirPath, "data.db");
             // Both files are copied from embedded resources only when missing, so an existing
             // database and its settings are kept.
-            Helper.FileHelper.CreateIfNotExist(sqliteDbPath, () => File.WriteAllBytes(sqliteDbPath, Properties.Resources.data));
+            Helper.FileHelper.CreateIfNotExist(sqliteDbPath, () => File.WriteAllBytes(sqliteDbPath, UpdateManager.Properties.Resources.data));
             var firmwareSchemaPath = Path.Combine(workingDirPath, "firmware", "firmware-1.0-schema.xsd");
-            Helper.FileHelper.CreateIfNotExist(firmwareSchemaPath, () => File.WriteAllBytes(firmwareSchemaPath, Properties.Resources.firmware_1_0_schema));
+            Helper.FileHelper.CreateIfNotExist(firmwareSchemaPath, () => File.WriteAllBytes(firmwareSchemaPath, UpdateManager.Properties.Resources.firmware_1_0_schema));
 
             // Initialize ViewModelLocator
             ServiceLocator.SetLocatorProvider(() => SimpleIoc.Default);
@@ -155,12 +156,13 @@ namespace UpdateManager
                      }).Wait();
 
             // Setup the tray icon
-            _trayIcon = new Forms.NotifyIcon { Icon = Properties.Resources.rtlogo };
+            _trayIcon = new Forms.NotifyIcon { Icon = UpdateManager.Properties.Resources.rtlogo };
             _trayIcon.Click += TrayIconClick;
             _trayIcon.BalloonTipClicked += TrayIconBalloonTipClicked;
+            _updateManagerUpdate.TrayIcon = _trayIcon;
 
             // Only these exact, case-sensitive arguments start the app in the tray.
-            _isMinimized = e.Args.Contains("/minimized") || e.Args.Contains("-minimized");
+            _updateManagerUpdate.IsMinimized = _isMinimized = e.Args.Contains("/minimized") || e.Args.Contains("-minimized");
             MainWindow = new MainWindow();
             MainWindow.Loaded += MainWindowLoaded;
             MainWindow.StateChanged += MainWindowStateChanged;
@@ -202,7 +204,7 @@ namespace UpdateManager
         {
             // Minimized means hidden with only the tray icon visible. Maximized is used by the
             // tray handlers as a restore request and is turned into Normal here.
-            _isMinimized = MainWindow.WindowState == WindowState.Minimized;
+            _updateManagerUpdate.IsMinimized = _isMinimized = MainWindow.WindowState == WindowState.Minimized;
             if (_isMinimized) MainWindow.Visibility = Visibility.Hidden;
             if (MainWindow.WindowState == WindowState.Maximized) MainWindow.WindowState = WindowState.Normal;
             _trayIcon.Visible = _isMinimized;
@@ -215,7 +217,7 @@ namespace UpdateManager
             MainWindow.WindowState = WindowState.Maximized;
 
             
-            var arrivedUpdate = new ArrivedUpdate();
+            var arrivedUpdate = _updateManagerUpdate.ArrivedUpdate;
             if(arrivedUpdate != null)
                 _updateManagerUpdate.ShowUpdateInstallPrompt(arrivedUpdate.UpdateManager, arrivedUpdate.Details.LatestVersion);
         }

@@ -1,7 +1,6 @@
 namespace UpdateManager.ViewModels
 {
     using Data;
-    using Common;
     using System;
     using System.Management;
     using GalaSoft.MvvmLight;

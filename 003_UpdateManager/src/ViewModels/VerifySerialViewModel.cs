@@ -282,7 +282,7 @@ namespace UpdateManager.ViewModels
 
                     if (offer != null && PlatformHelper.IsPlatformOrHigher(Helper.OperatingSystem.Windows8))
                     {
-                        var debugLogger = ServiceLocator.Current.GetInstance<ILogger>("debug");
+                        var debugLogger = ServiceLocator.Current.GetInstance<ILogger>("Debug");
                         debugLogger.WriteLine(LogLevel.Debug, $"Offer for {offer.Device?.Name}, " +
                             $"Percentage: {offer.OrderOffer.Discount}");
                         // IsDeviceSelected clears Offer, so it must be set before Offer is

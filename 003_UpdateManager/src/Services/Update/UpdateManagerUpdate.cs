@@ -25,6 +25,18 @@ namespace UpdateManager.Services.Update
         private ArrivedUpdate _arrivedUpdate;
 
         /// <summary>
+        /// Set by App as its window is minimized to the tray or restored.
+        /// </summary>
+        public bool IsMinimized { set { _isMinimized = value; } }
+
+        public System.Windows.Forms.NotifyIcon TrayIcon { set { _trayIcon = value; } }
+
+        /// <summary>
+        /// The last arrival, for the install prompt that a click on the tray balloon opens.
+        /// </summary>
+        public ArrivedUpdate ArrivedUpdate => _arrivedUpdate;
+
+        /// <summary>
         /// The arrival is stored for later use; while minimized only a tray balloon is shown,
         /// otherwise the install prompt opens at once.
         /// </summary>
