@@ -1,3 +1,6 @@
+using GalaSoft.MvvmLight.Messaging;
+using UpdateManager.ViewModels.Messages;
+
 namespace UpdateManager
 {
     /// <summary>
@@ -9,6 +12,13 @@ namespace UpdateManager
         {
             // Loads the window's XAML, which must happen before any element is used.
             InitializeComponent();
+
+            // The update page reports its progress for the taskbar button.
+            Messenger.Default.Register<TaskbarProgressState>(this, message => Dispatcher.Invoke(() =>
+            {
+                TaskbarItemInfo.ProgressState = message.State;
+                TaskbarItemInfo.ProgressValue = message.Progress;
+            }));
         }
     }
 }

@@ -30,8 +30,11 @@ namespace UpdateManager.ViewModels
             {
                 _isOnline = value;
                 RaisePropertyChanged(nameof(IsOnline));
+                RaisePropertyChanged(nameof(IsOffline));
             }
         }
+
+        public bool IsOffline => !IsOnline;
 
         public HomeViewModel()
         {
