@@ -3172,7 +3172,7 @@ namespace UpdateManager.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to The licence key is not valid..
+        ///   Looks up a localized string similar to Updates of licensed devices need a licence key. No licence is stored yet..
         /// </summary>
         public static string SettingsLicensePromptText {
             get {
@@ -3549,7 +3549,7 @@ namespace UpdateManager.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to A licence is needed for this update. Please enter it in the settings..
+        ///   Looks up a localized string similar to This is a licence key, not a serial number. Please enter it in the settings..
         /// </summary>
         public static string VerifySerialLicenseEnteredText {
             get {
