@@ -13,7 +13,7 @@ namespace UpdateManager.Converter
     {
         public string GetText(string key)
         {
-            return Resources.ResourceManager.GetString(key, CultureInfo.CurrentUICulture) ?? key;
+            return key == null ? string.Empty : Resources.ResourceManager.GetString(key, CultureInfo.CurrentUICulture) ?? key;
         }
 
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
