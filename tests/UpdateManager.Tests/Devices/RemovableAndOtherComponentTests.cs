@@ -24,6 +24,24 @@ namespace UpdateManager.Tests.Devices
             TestServices.Ensure();
         }
 
+        /// <summary>A removable target that is a folder: formatting empties it, eject only checks it.</summary>
+        private sealed class FolderTarget : RemovableDataAdapter
+        {
+            public override bool FormatDrive(string fileSystem, bool quickFormat, int clusterSize, string label = "", bool enableCompression = false)
+            {
+                foreach (var entry in new DirectoryInfo(TargetDrive).GetFileSystemInfos())
+                {
+                    if (entry is DirectoryInfo directory)
+                        directory.Delete(true);
+                    else
+                        entry.Delete();
+                }
+                return true;
+            }
+
+            public override bool Eject() => Directory.Exists(TargetDrive);
+        }
+
         private static string TempFolder() => Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
 
         [Fact]
@@ -35,7 +53,7 @@ namespace UpdateManager.Tests.Devices
 
             var (result, progress) = await TestServices.Run(new RapidcountX500R2RemovableMainboard(),
                 FirmwareBuilder.With("RapidcountX500R2RemovableDevice", "RapidcountX500R2RemovableMainboard", image, "FW12"),
-                new RemovableDataAdapter { TargetDrive = target });
+                new FolderTarget { TargetDrive = target });
 
             Assert.Equal(UpdateResultStatus.Success, result.Result);
             Assert.Equal(100, progress.Last);
@@ -48,7 +66,7 @@ namespace UpdateManager.Tests.Devices
         {
             var (result, _) = await TestServices.Run(new RapidcountX500R2RemovableMainboard(),
                 FirmwareBuilder.With("RapidcountX500R2RemovableDevice", "RapidcountX500R2RemovableMainboard", FirmwareBuilder.Image(64), "../FW12"),
-                new RemovableDataAdapter { TargetDrive = TempFolder() });
+                new FolderTarget { TargetDrive = TempFolder() });
 
             Assert.Equal(UpdateResultStatus.Failed, result.Result);
         }
@@ -68,7 +86,7 @@ namespace UpdateManager.Tests.Devices
 
             var (result, progress) = await TestServices.Run(new RenroraSt150Mainboard(),
                 FirmwareBuilder.With("RenroraSt150Device", "RenroraSt150Mainboard", archive),
-                new RemovableDataAdapter { TargetDrive = target });
+                new FolderTarget { TargetDrive = target });
 
             Assert.Equal(UpdateResultStatus.Success, result.Result);
             Assert.Equal(100, progress.Last);
@@ -80,7 +98,7 @@ namespace UpdateManager.Tests.Devices
         {
             var (result, _) = await TestServices.Run(new RapidcountX300PRemovableMainboard(),
                 FirmwareBuilder.With("RapidcountX300PRemovableDevice", "RapidcountX300PRemovableMainboard", new byte[0]),
-                new RemovableDataAdapter { TargetDrive = TempFolder() });
+                new FolderTarget { TargetDrive = TempFolder() });
 
             Assert.Equal(UpdateResultStatus.Failed, result.Result);
         }

@@ -10,8 +10,7 @@ namespace UpdateManager.Data.Adapter
 {
     /// <summary>
     /// A removable drive, such as "E:", that components write firmware files onto. It has no byte
-    /// stream: the drive is formatted, written as a file system and ejected. A target that is a
-    /// folder rather than a drive letter is emptied by FormatDrive and needs no eject.
+    /// stream: the drive is formatted, written as a file system and ejected.
     /// </summary>
     public class RemovableDataAdapter : DataAdapterBase
     {
@@ -26,9 +25,7 @@ namespace UpdateManager.Data.Adapter
 
         public string TargetDrive { get; set; }
 
-        public override bool IsOpen => TargetDrive != null && Directory.Exists(IsDriveLetter ? TargetDrive + @"\" : TargetDrive);
-
-        private bool IsDriveLetter => TargetDrive != null && TargetDrive.Length == 2 && TargetDrive[1] == ':';
+        public override bool IsOpen => TargetDrive != null && Directory.Exists(TargetDrive + @"\");
 
         public override void Open()
         {
@@ -41,22 +38,10 @@ namespace UpdateManager.Data.Adapter
         /// <summary>
         /// Formats the drive through the volume's WMI Format method; true when it reports success.
         /// </summary>
-        public bool FormatDrive(string fileSystem, bool quickFormat, int clusterSize, string label = "", bool enableCompression = false)
+        public virtual bool FormatDrive(string fileSystem, bool quickFormat, int clusterSize, string label = "", bool enableCompression = false)
         {
             try
             {
-                if (!IsDriveLetter)
-                {
-                    foreach (var entry in new DirectoryInfo(TargetDrive).GetFileSystemInfos())
-                    {
-                        if (entry is DirectoryInfo directory)
-                            directory.Delete(true);
-                        else
-                            entry.Delete();
-                    }
-                    return true;
-                }
-
                 using (var searcher = new ManagementObjectSearcher($"select * from Win32_Volume where DriveLetter = '{TargetDrive}'"))
                 {
                     foreach (ManagementObject volume in searcher.Get())
@@ -77,11 +62,8 @@ namespace UpdateManager.Data.Adapter
         /// Locks and dismounts the volume, then ejects its medium; true when the medium was
         /// ejected.
         /// </summary>
-        public bool Eject()
+        public virtual bool Eject()
         {
-            if (!IsDriveLetter)
-                return Directory.Exists(TargetDrive);
-
             try
             {
                 using (var handle = CreateFile($@"\\.\{TargetDrive}", GenericRead | GenericWrite, FileShareReadWrite, IntPtr.Zero, OpenExisting, 0, IntPtr.Zero))

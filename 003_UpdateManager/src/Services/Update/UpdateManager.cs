@@ -215,10 +215,6 @@ namespace UpdateManager.Services.Update
             fwUpdateSucceeded = false;
             foreach (var fwDate in fwDates)
             {
-                // Packages up to the most recent download are there already.
-                if (DateTime.TryParse(fwDate, out var packageDate) && packageDate <= d1)
-                    continue;
-
                 var fwPackageUri = await _service.GetFirmwareReleaseFileUri(_branch, fwDate);
 
 

@@ -123,7 +123,7 @@ namespace UpdateManager.Services.Devices.UpdateBox
             {
                 foreach (PropertyData pd in baseObject.Properties)
                 {
-                    if (baseObject["DeviceID"] != null && baseObject["DeviceID"].ToString().Contains("VID_0403&PID_6001"))
+                    if (baseObject["DeviceID"] != null && baseObject["DeviceID"].ToString().Contains("VID_0403+PID_6001"))
                     {
                         return true;
                     }

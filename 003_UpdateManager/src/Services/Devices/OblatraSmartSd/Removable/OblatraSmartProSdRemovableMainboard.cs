@@ -22,7 +22,8 @@ namespace UpdateManager.Services.Devices.OblatraSmartSd.Removable
 
         public override Task<UpdateResult> UpdateAsync(UpdateContext context)
         {
-            context.ComponentNameReference = "OblatraSmartProSdRemovableMainboard";
+            // Both SD removable mainboards look up the same firmware component.
+            context.ComponentNameReference = "OblatraSmartSdRemovableMainboard";
             return base.UpdateAsync(context);
         }
     }
