@@ -18,7 +18,8 @@ namespace rt.Devices.RsScale
     public class RsScale
     {
         private static readonly object Memory = new object();
-        private static readonly Dictionary<int, string> CurrencyNames = new Dictionary<int, string>();
+        // Like a scale out of the box, the stand-in starts with three named currency profiles.
+        private static readonly Dictionary<int, string> CurrencyNames = new Dictionary<int, string> { { 1, "EUR" }, { 2, "USD" }, { 3, "GBP" } };
         private static readonly Dictionary<(int, int), (double, Types.CashType)> Weights = new Dictionary<(int, int), (double, Types.CashType)>();
         private static readonly Dictionary<(int, int), double> Values = new Dictionary<(int, int), double>();
         private static readonly Dictionary<(int, int), string> Texts = new Dictionary<(int, int), string>();

@@ -1,4 +1,5 @@
 using System.Collections.ObjectModel;
+using System.Windows;
 using System.Windows.Input;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.CommandWpf;
@@ -44,7 +45,7 @@ namespace UpdateManager.ViewModels
                 await _model.SearchFirmwareFiles();
                 RaisePropertyChanged(nameof(DeviceName));
             });
-            Messenger.Default.Register<IFirmwareUpdated>(this, message => Loaded.Execute(null));
+            Messenger.Default.Register<IFirmwareUpdated>(this, message => Application.Current.Dispatcher.Invoke(() => Loaded.Execute(null)));
             PreviousView = new RelayCommand(() =>
                 ServiceLocator.Current.GetInstance<MainViewModel>().CurrentViewModel = ServiceLocator.Current.GetInstance<VerifySerialViewModel>());
             NextView = new RelayCommand(() =>

@@ -11,7 +11,8 @@ namespace UpdateManager.ViewModels
 {
     /// <summary>
     /// Lets the user choose the removable drive the firmware is written to, formats it once the
-    /// user accepted that its data is erased, and starts the update.
+    /// user accepted that its data is erased, and starts the update; when no board is left the
+    /// summary follows.
     /// </summary>
     public class PrepareComponentRemovableUpdateViewModel : DevicePreparationViewModelBase
     {
@@ -58,11 +59,20 @@ namespace UpdateManager.ViewModels
 
         public PrepareComponentRemovableUpdateViewModel()
         {
-            Loaded = new RelayCommand(() => ReloadDrives.Execute(null));
+            Loaded = new RelayCommand(() =>
+            {
+                if (!Device.Boards.Any(x => x.CanUpdate))
+                {
+                    Navigate<SummaryComponentUpdateViewModel>();
+                    return;
+                }
+                ReloadDrives.Execute(null);
+            });
             ReloadDrives = new RelayCommand(() =>
             {
                 Drives.Clear();
-                foreach (var drive in DriveInfo.GetDrives().Where(x => x.DriveType == DriveType.Removable && x.IsReady))
+                // A device refuses a drive that is too small for its firmware with 0.
+                foreach (var drive in DriveInfo.GetDrives().Where(x => x.DriveType == DriveType.Removable && x.IsReady && Device.ExecutePreconditions(new object[] { x.TotalSize }) != 0))
                     Drives.Add(drive);
                 SelectedDrive = Drives.FirstOrDefault();
             });

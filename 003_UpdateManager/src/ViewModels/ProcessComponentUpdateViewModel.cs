@@ -60,6 +60,8 @@ namespace UpdateManager.ViewModels
             {
                 _currentState = value;
                 RaisePropertyChanged(nameof(CurrentState));
+                RaisePropertyChanged(nameof(CurrentStateDescription));
+                PowerOnDevice = value.IsPowerOnDevice;
             }
         }
 

@@ -32,6 +32,7 @@ namespace UpdateManager.ViewModels
         private ObservableCollection<DeviceTypeSelection> _deviceTypeSelections;
         private bool _isDeviceSelected;
         private bool _showDeviceModelSelection;
+        private bool _showLicenseEnteredMessage;
 
         public string Serial
         {
@@ -97,10 +98,10 @@ namespace UpdateManager.ViewModels
         }
         public bool ShowLicenseEnteredMessage
         {
-            get { return _showDeviceModelSelection; }
+            get { return _showLicenseEnteredMessage; }
             set
             {
-                _showDeviceModelSelection = value;
+                _showLicenseEnteredMessage = value;
                 RaisePropertyChanged("ShowLicenseEnteredMessage");
             }
         }

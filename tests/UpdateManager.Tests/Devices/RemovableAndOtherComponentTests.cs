@@ -59,6 +59,11 @@ namespace UpdateManager.Tests.Devices
             Assert.Equal(100, progress.Last);
             Assert.Equal(image, File.ReadAllBytes(target + @"\AIN\FW12.AIN"));
             Assert.False(File.Exists(Path.Combine(target, "old.txt")));
+
+            // The drive list offers only drives above the device's minimum medium size.
+            var device = new RapidcountX500R2RemovableDevice(new RapidcountX500R2RemovableComponents[0]);
+            Assert.Equal(0, device.ExecutePreconditions(new object[] { 1L << 30 }));
+            Assert.Equal(1, device.ExecutePreconditions(new object[] { (1L << 30) + 1 }));
         }
 
         [Fact]
@@ -126,7 +131,7 @@ namespace UpdateManager.Tests.Devices
         [Fact]
         public async Task RsScaleMainboardWritesTheThreeCurrencyProfiles()
         {
-            SimpleIoc.Default.Register<IList<Firmware>>(() => new List<Firmware> { Currency("EUR", 7.5m, 0.9m), null, Currency("CHF", 4.4m) });
+            SimpleIoc.Default.Register<IList<Firmware>>(() => new List<Firmware> { Currency("JPY", 7.5m, 0.9m), null, Currency("CHF", 4.4m) });
             try
             {
                 var progress = new ProgressLog();
@@ -135,7 +140,7 @@ namespace UpdateManager.Tests.Devices
                 Assert.Equal(UpdateResultStatus.Success, result.Result);
                 Assert.Equal(100, progress.Last);
                 var scale = new rt.Devices.RsScale.RsScale();
-                Assert.Equal("EUR", await scale.GetCurrencyNameAsync(1));
+                Assert.Equal("JPY", await scale.GetCurrencyNameAsync(1));
                 Assert.Equal("CHF", await scale.GetCurrencyNameAsync(3));
 
                 SimpleIoc.Default.Unregister<IList<Firmware>>();
