@@ -5,6 +5,7 @@ using System.Windows.Input;
 using GalaSoft.MvvmLight.CommandWpf;
 using UpdateManager.Data;
 using UpdateManager.Data.Adapter;
+using UpdateManager.Models;
 using UpdateManager.Services.Devices.SharedComponents;
 
 namespace UpdateManager.ViewModels
@@ -57,11 +58,11 @@ namespace UpdateManager.ViewModels
         public ICommand AcceptFormatDrive { get; private set; }
         public ICommand PreviousView { get; private set; }
 
-        public PrepareComponentRemovableUpdateViewModel()
+        public PrepareComponentRemovableUpdateViewModel(PrepareComponentUpdateModel model)
         {
             Loaded = new RelayCommand(() =>
             {
-                if (!Device.Boards.Any(x => x.CanUpdate))
+                if (model.NextBoard(Device) == null)
                 {
                     Navigate<SummaryComponentUpdateViewModel>();
                     return;
