@@ -42,9 +42,10 @@ namespace UpdateManager.Models
         /// </summary>
         public Task<string> GetVersionDetails()
         {
+            var culture = CultureInfo.CurrentUICulture.Name;
             return Task.Run(() =>
             {
-                var log = Path.Combine(_firmwareDirectory, CultureInfo.CurrentUICulture.Name + ".txt");
+                var log = Path.Combine(_firmwareDirectory, culture + ".txt");
                 if (!File.Exists(log))
                     return string.Empty;
 
