@@ -12,10 +12,5 @@ namespace UpdateManager.ViewModels
         protected static IDevice<IDeviceComponent> Device => ServiceLocator.Current.GetInstance<IDevice<IDeviceComponent>>();
 
         public string DeviceName => Device.Name;
-
-        protected static void Navigate<T>() where T : ViewModelBase
-        {
-            ServiceLocator.Current.GetInstance<MainViewModel>().CurrentViewModel = ServiceLocator.Current.GetInstance<T>();
-        }
     }
 }

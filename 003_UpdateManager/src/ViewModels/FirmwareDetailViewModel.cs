@@ -48,7 +48,7 @@ namespace UpdateManager.ViewModels
                 RaisePropertyChanged(nameof(Description));
                 RaisePropertyChanged(nameof(DeviceName));
             });
-            PreviousView = new RelayCommand(Navigate<FirmwareSelectionViewModel>);
+            PreviousView = new RelayCommand(MainViewModel.Navigate<FirmwareSelectionViewModel>);
             NextView = new RelayCommand(async () =>
             {
                 IsLicenseMissing = !await _model.IsUpdateAllowed(Device, Firmware);
@@ -60,11 +60,11 @@ namespace UpdateManager.ViewModels
 
                 var connections = Device.Boards.SelectMany(board => board.GetType().GetCustomAttributes<DataAdapterConstraintAttribute>()).Select(x => x.Connection).ToList();
                 if (Device.IsRemovable || connections.Contains(ConnectionType.Removable))
-                    Navigate<PrepareComponentRemovableUpdateViewModel>();
+                    MainViewModel.Navigate<PrepareComponentRemovableUpdateViewModel>();
                 else if (connections.Contains(ConnectionType.Rs232) && SerialPort.GetPortNames().Length > 1)
-                    Navigate<SerialPortSelectionViewModel>();
+                    MainViewModel.Navigate<SerialPortSelectionViewModel>();
                 else
-                    Navigate<PrepareComponentUpdateViewModel>();
+                    MainViewModel.Navigate<PrepareComponentUpdateViewModel>();
             });
         }
     }

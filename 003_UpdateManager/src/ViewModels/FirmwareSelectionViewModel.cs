@@ -4,7 +4,6 @@ using System.Windows.Input;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.CommandWpf;
 using GalaSoft.MvvmLight.Messaging;
-using CommonServiceLocator;
 using UpdateManager.Models;
 using UpdateManager.ViewModels.Messages;
 
@@ -46,12 +45,11 @@ namespace UpdateManager.ViewModels
                 RaisePropertyChanged(nameof(DeviceName));
             });
             Messenger.Default.Register<IFirmwareUpdated>(this, message => Application.Current.Dispatcher.Invoke(() => Loaded.Execute(null)));
-            PreviousView = new RelayCommand(() =>
-                ServiceLocator.Current.GetInstance<MainViewModel>().CurrentViewModel = ServiceLocator.Current.GetInstance<VerifySerialViewModel>());
+            PreviousView = new RelayCommand(MainViewModel.Navigate<VerifySerialViewModel>);
             NextView = new RelayCommand(() =>
             {
                 _model.RegisterFirmware(SelectedFirmware.Content);
-                ServiceLocator.Current.GetInstance<MainViewModel>().CurrentViewModel = ServiceLocator.Current.GetInstance<FirmwareDetailViewModel>();
+                MainViewModel.Navigate<FirmwareDetailViewModel>();
             }, () => SelectedFirmware != null);
         }
     }

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Input;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.CommandWpf;
-using CommonServiceLocator;
 using UpdateManager.Data;
 using UpdateManager.Models;
 using UpdateManager.Services.Devices;
@@ -37,8 +36,7 @@ namespace UpdateManager.ViewModels
             _model = model;
             Loaded = new RelayCommand(() => DeviceGuidances = new ObservableCollection<DeviceGuidanceContainer>(
                 _model.GetDeviceGuidances(DeviceFactory.GetAll().ToList(), CultureInfo.CurrentUICulture.Name)));
-            PreviousView = new RelayCommand(() =>
-                ServiceLocator.Current.GetInstance<MainViewModel>().CurrentViewModel = ServiceLocator.Current.GetInstance<HomeViewModel>());
+            PreviousView = new RelayCommand(MainViewModel.Navigate<HomeViewModel>);
         }
     }
 }

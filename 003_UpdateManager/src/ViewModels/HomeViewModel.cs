@@ -39,16 +39,11 @@ namespace UpdateManager.ViewModels
         public HomeViewModel()
         {
             Loaded = new RelayCommand(async () => IsOnline = await new OnlineStatusHelper().IsOnline);
-            Update = new RelayCommand(() => Navigate<VerifySerialViewModel>());
-            Guidance = new RelayCommand(() => Navigate<GuidanceViewModel>());
-            Settings = new RelayCommand(() => Navigate<SettingsViewModel>());
-            SupportAndContact = new RelayCommand(() => Navigate<SupportAndContactViewModel>());
+            Update = new RelayCommand(MainViewModel.Navigate<VerifySerialViewModel>);
+            Guidance = new RelayCommand(MainViewModel.Navigate<GuidanceViewModel>);
+            Settings = new RelayCommand(MainViewModel.Navigate<SettingsViewModel>);
+            SupportAndContact = new RelayCommand(MainViewModel.Navigate<SupportAndContactViewModel>);
             Exit = new RelayCommand(() => ServiceLocator.Current.GetInstance<MainViewModel>().CloseApplication.Execute(null));
-        }
-
-        private static void Navigate<T>() where T : ViewModelBase
-        {
-            ServiceLocator.Current.GetInstance<MainViewModel>().CurrentViewModel = ServiceLocator.Current.GetInstance<T>();
         }
     }
 }

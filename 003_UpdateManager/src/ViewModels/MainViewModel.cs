@@ -26,6 +26,14 @@ namespace UpdateManager.ViewModels
 
         public ICommand CloseApplication { get; private set; }
 
+        /// <summary>
+        /// Shows the page of type T.
+        /// </summary>
+        public static void Navigate<T>() where T : ViewModelBase
+        {
+            ServiceLocator.Current.GetInstance<MainViewModel>().CurrentViewModel = ServiceLocator.Current.GetInstance<T>();
+        }
+
         public MainViewModel()
         {
             CloseApplication = new RelayCommand(() => Application.Current.Shutdown());

@@ -64,7 +64,7 @@ namespace UpdateManager.ViewModels
             {
                 if (model.NextBoard(Device) == null)
                 {
-                    Navigate<SummaryComponentUpdateViewModel>();
+                    MainViewModel.Navigate<SummaryComponentUpdateViewModel>();
                     return;
                 }
                 ReloadDrives.Execute(null);
@@ -88,9 +88,9 @@ namespace UpdateManager.ViewModels
                     return;
 
                 Device.DataAdapterMetadata = metadata;
-                Navigate<ProcessComponentUpdateViewModel>();
+                MainViewModel.Navigate<ProcessComponentUpdateViewModel>();
             }, () => SelectedDrive != null);
-            PreviousView = new RelayCommand(Navigate<FirmwareDetailViewModel>);
+            PreviousView = new RelayCommand(MainViewModel.Navigate<FirmwareDetailViewModel>);
         }
     }
 }

@@ -46,7 +46,7 @@ namespace UpdateManager.ViewModels
                 var board = _model.NextBoard(Device);
                 if (board == null)
                 {
-                    Navigate<SummaryComponentUpdateViewModel>();
+                    MainViewModel.Navigate<SummaryComponentUpdateViewModel>();
                     return;
                 }
 
@@ -59,13 +59,13 @@ namespace UpdateManager.ViewModels
             });
             PreviousStep = new RelayCommand(() => ShowStep(_stepIndex - 1), () => _stepIndex > 0);
             NextStep = new RelayCommand(() => ShowStep(_stepIndex + 1), () => !IsLastStep);
-            Accept = new RelayCommand(Navigate<ProcessComponentUpdateViewModel>);
+            Accept = new RelayCommand(MainViewModel.Navigate<ProcessComponentUpdateViewModel>);
             SkipInstruction = new RelayCommand(async () =>
             {
                 await _model.SkipInstruction();
                 Accept.Execute(null);
             });
-            PreviousView = new RelayCommand(Navigate<FirmwareDetailViewModel>);
+            PreviousView = new RelayCommand(MainViewModel.Navigate<FirmwareDetailViewModel>);
         }
 
         private void ShowStep(int index)
