@@ -132,6 +132,12 @@ namespace S225275_Interop
     internal class Program
     {
         /// <summary>
+        /// Connect packets sent to one port before the next is tried: at 25 ms a read, about a
+        /// minute for the user to power the device on.
+        /// </summary>
+        private const int MaxConnectTries = 2400;
+
+        /// <summary>
         /// Assumes every port name is "COM" plus a number; any other name makes int.Parse throw.
         /// </summary>
         private static IList<int> GetPortNumbers()
@@ -286,10 +292,11 @@ namespace S225275_Interop
                             sRecvBuf = new byte[64];
                             bComplete = false;
                             lenght = 0;
+                            var connectTries = 0;
 
-                            // There is no retry limit; this loop runs until a 64-byte reply
-                            // starting with CMD_DISCONNECT's value arrives.
-                            while (bComplete == false)
+                            // This loop runs until a 64-byte reply starting with CMD_DISCONNECT's
+                            // value arrives, at most MaxConnectTries times on this port.
+                            while (bComplete == false && connectTries++ < MaxConnectTries)
                             {
                                 try
                                 {
@@ -309,6 +316,13 @@ namespace S225275_Interop
                                     Marshal.Copy(_pRecvBuf, sRecvBuf, 0, 64);
                                     bComplete = sRecvBuf[0] == (byte)SioImports.COMM_CMD.CMD_DISCONNECT;
                                 }
+                            }
+
+                            // No bootloader answered on this port; the next one is tried.
+                            if (bComplete == false)
+                            {
+                                SioImports.sio_close(port);
+                                continue;
                             }
 
                             dataSend[0] = 1;
@@ -376,6 +390,8 @@ namespace S225275_Interop
                         dataSend[2] = 255;
                         pipe.Write(dataSend, 0, dataSend.Length);
 
+                        Marshal.FreeHGlobal(_pSendBuf);
+                        Marshal.FreeHGlobal(_pRecvBuf);
                         return;
                     }
 
@@ -572,6 +588,9 @@ namespace S225275_Interop
                     dataSend[0] = 3;
                     dataSend[1] = 1;
                     pipe.Write(dataSend, 0, dataSend.Length);
+
+                    Marshal.FreeHGlobal(_pSendBuf);
+                    Marshal.FreeHGlobal(_pRecvBuf);
 
                     pipe.Close();
                 }

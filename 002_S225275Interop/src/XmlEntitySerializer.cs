@@ -29,12 +29,13 @@ namespace S225275_Interop
         {
             try
             {
-                // FromTypes returns one serializer per type passed, so index 0 is the one for T.
-                var serializer = XmlSerializer.FromTypes(new[] { typeof(T) });
+                // This constructor's serializer is cached by the framework, so repeated calls
+                // reuse it.
+                var serializer = new XmlSerializer(typeof(T));
                 using (FileStream fileStream = new FileStream(_xmlFilePath, FileMode.Open, FileAccess.Read))
                 using (XmlReader xmlReader = XmlReader.Create(fileStream))
                 {
-                    return (T)serializer[0].Deserialize(xmlReader);
+                    return (T)serializer.Deserialize(xmlReader);
                 }
             }
             catch (Exception)
