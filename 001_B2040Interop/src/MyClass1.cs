@@ -41,7 +41,7 @@ namespace B2040_Interop
 
     public class InteropRapidcountBUpdateController : IDisposable
     {
-        unsafe readonly RCB2040Controller* processor;
+        unsafe RCB2040Controller* processor;
 
         unsafe byte* firmwareBuffer;
 
@@ -64,12 +64,15 @@ namespace B2040_Interop
         }
 
         unsafe void _finalize(bool _deconstruct) {
+            // Both pointers are cleared once released, so a second Dispose frees nothing again.
             libb2040.free(firmwareBuffer);
+            firmwareBuffer = null;
             if (processor != null)
             {
                 // Teardown is two steps: the deconstructor runs before delete releases the memory.
                 libb2040.RCB2040Controller_deconstruct(processor);
                 libb2040.delete(processor);
+                processor = null;
             }
         }
 
@@ -78,7 +81,8 @@ namespace B2040_Interop
 
             // The image is copied into natively allocated memory that the garbage collector cannot
             // move. length must not exceed firmwareContent.Length, or the copy throws
-            // IndexOutOfRangeException.
+            // IndexOutOfRangeException. A buffer from an earlier call is freed first.
+            libb2040.free(this.firmwareBuffer);
             this.firmwareBuffer = (byte*) libb2040.malloc((uint)length);
             for (var i = 0; i < length; i++)
             {

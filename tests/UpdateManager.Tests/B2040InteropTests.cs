@@ -15,6 +15,7 @@ namespace UpdateManager.Tests
                 var image = new byte[1000];
                 controller.SetFirmwareContent(image, image.Length);
                 controller.ProcessUpdate();
+                controller.Dispose();
             }
 
             Assert.Equal("CONNECTING", reports[0].State);
