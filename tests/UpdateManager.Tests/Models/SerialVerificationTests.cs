@@ -6,6 +6,7 @@ using UpdateManager.Models.DeviceVerification;
 using UpdateManager.Services.Devices.Oblatra460Update;
 using UpdateManager.Services.Devices.OblatraSmart;
 using UpdateManager.Services.Devices.OblatraSmartPlus;
+using UpdateManager.Services.Devices.OblatraSmartProUsd;
 using UpdateManager.Services.Devices.RapidcountB20;
 using UpdateManager.Services.Devices.RapidcountB40;
 using UpdateManager.Services.Devices.RapidcountB40.Demo;
@@ -69,6 +70,10 @@ namespace UpdateManager.Tests.Models
             var offer = Assert.Single(validation);
             Assert.Equal(typeof(OblatraSmartDevice), offer.Device);
             Assert.IsType<NoOffer>(offer.OrderOffer);
+
+            validation.Clear();
+            new OfferValidator().Validate("2739S01001", validation);
+            Assert.Equal(typeof(OblatraSmartProUsdDevice), Assert.Single(validation).Device);
         }
 
         [Fact]

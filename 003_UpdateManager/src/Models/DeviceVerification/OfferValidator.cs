@@ -63,9 +63,10 @@ namespace UpdateManager.Models.DeviceVerification
                     var month = monthYear / 100;
                     var year = 2000 + monthYear % 100;
                     var serialProductionDate = new DateTime(year, month, 1);
-                    // Only January 2012 to December 2013 inclusive; other dates add nothing.
-                    if (serialProductionDate >= new DateTime(2012, 01, 01) &&
-                             serialProductionDate <= new DateTime(2013, 12, 01))
+                    // Only January 2012 to December 2013 inclusive, and prefix 2739 (February
+                    // 2014) for its USD range below; other dates add nothing.
+                    if ((serialProductionDate >= new DateTime(2012, 01, 01) &&
+                             serialProductionDate <= new DateTime(2013, 12, 01)) || productionYear == "2739")
                     {
                         int serialSuffix;
                         // An unparsable suffix stays 0 and fails both suffix ranges below.
