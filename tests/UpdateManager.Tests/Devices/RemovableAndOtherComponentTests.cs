@@ -1,6 +1,8 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Threading.Tasks;
 using GalaSoft.MvvmLight.Ioc;
 using Ionic.Zip;
@@ -12,6 +14,7 @@ using UpdateManager.Services.Devices.RapidcountX500R2.Removable;
 using UpdateManager.Services.Devices.Removable.RapidcountX300P;
 using UpdateManager.Services.Devices.RenroraSt150;
 using UpdateManager.Services.Devices.RsScaleR1;
+using UpdateManager.Services.Devices.SharedComponents;
 using Xunit;
 
 namespace UpdateManager.Tests.Devices
@@ -27,8 +30,12 @@ namespace UpdateManager.Tests.Devices
         /// <summary>A removable target that is a folder: formatting empties it, eject only checks it.</summary>
         private sealed class FolderTarget : RemovableDataAdapter
         {
+            public bool Unformattable { get; set; }
+
             public override bool FormatDrive(string fileSystem, bool quickFormat, int clusterSize, string label = "", bool enableCompression = false)
             {
+                if (Unformattable)
+                    return false;
                 foreach (var entry in new DirectoryInfo(TargetDrive).GetFileSystemInfos())
                 {
                     if (entry is DirectoryInfo directory)
@@ -50,10 +57,10 @@ namespace UpdateManager.Tests.Devices
             var target = TempFolder();
             File.WriteAllText(Path.Combine(target, "old.txt"), "old");
             var image = FirmwareBuilder.Image(64);
+            var firmware = FirmwareBuilder.With("RapidcountX500R2RemovableDevice", "RapidcountX500R2RemovableMainboard", image, "FW12");
+            firmware.Components = new[] { new FirmwareComponent { Name = "OtherBoard", Reference = "OTHER" }, firmware.Components[0] };
 
-            var (result, progress) = await TestServices.Run(new RapidcountX500R2RemovableMainboard(),
-                FirmwareBuilder.With("RapidcountX500R2RemovableDevice", "RapidcountX500R2RemovableMainboard", image, "FW12"),
-                new FolderTarget { TargetDrive = target });
+            var (result, progress) = await TestServices.Run(new RapidcountX500R2RemovableMainboard(), firmware, new FolderTarget { TargetDrive = target });
 
             Assert.Equal(UpdateResultStatus.Success, result.Result);
             Assert.Equal(100, progress.Last);
@@ -67,12 +74,22 @@ namespace UpdateManager.Tests.Devices
         }
 
         [Fact]
-        public async Task FileCopyRefusesAReferenceThatIsNoPlainFileName()
+        public async Task FileCopyRefusesAReferenceThatIsNoPlainFileNameAnEmptyComponentOrAnUnformattableTarget()
         {
             var (result, _) = await TestServices.Run(new RapidcountX500R2RemovableMainboard(),
                 FirmwareBuilder.With("RapidcountX500R2RemovableDevice", "RapidcountX500R2RemovableMainboard", FirmwareBuilder.Image(64), "../FW12"),
                 new FolderTarget { TargetDrive = TempFolder() });
+            Assert.Equal(UpdateResultStatus.Failed, result.Result);
 
+            var target = TempFolder();
+            (result, _) = await TestServices.Run(new RapidcountX500R2RemovableMainboard(),
+                FirmwareBuilder.With("RapidcountX500R2RemovableDevice", "RapidcountX500R2RemovableMainboard", new byte[0], "FW12"),
+                new FolderTarget { TargetDrive = target });
+            Assert.Equal(UpdateResultStatus.Failed, result.Result);
+
+            (result, _) = await TestServices.Run(new RapidcountX500R2RemovableMainboard(),
+                FirmwareBuilder.With("RapidcountX500R2RemovableDevice", "RapidcountX500R2RemovableMainboard", FirmwareBuilder.Image(64), "FW12"),
+                new FolderTarget { TargetDrive = target, Unformattable = true });
             Assert.Equal(UpdateResultStatus.Failed, result.Result);
         }
 
@@ -96,6 +113,35 @@ namespace UpdateManager.Tests.Devices
             Assert.Equal(UpdateResultStatus.Success, result.Result);
             Assert.Equal(100, progress.Last);
             Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(Path.Combine(target, "update", "firmware.bin")));
+
+            (result, _) = await TestServices.Run(new RenroraSt150Mainboard(),
+                FirmwareBuilder.With("RenroraSt150Device", "RenroraSt150Mainboard", archive),
+                new FolderTarget { TargetDrive = TempFolder(), Unformattable = true });
+            Assert.Equal(UpdateResultStatus.Failed, result.Result);
+        }
+
+        [Fact]
+        public async Task DiskpartFormatterFormatsTheTargetVolume()
+        {
+            if (RuntimeInformation.IsOSPlatform(OSPlatform.Windows))
+                return; // the script below stands in for diskpart, which must not format a real volume
+            var folder = TempFolder();
+            var log = Path.Combine(folder, "commands.txt");
+            File.WriteAllText(Path.Combine(folder, "diskpart.exe"), "#!/bin/sh\nwhile read -r line; do\n  echo \"$line\" >> '" + log + "'\n  case \"$line\" in\n"
+                + "    'list volume') printf 'DISKPART> \\n  Volume ###  Ltr  Label  Fs\\n  ----------  ---  -----  -----\\n  Volume 9     D   DVD    UDF\\n  Volume 10    E   STICK  FAT32\\n' ;;\n"
+                + "    exit) exit 0 ;;\n  esac\ndone\n");
+            System.Diagnostics.Process.Start("chmod", "+x \"" + Path.Combine(folder, "diskpart.exe") + "\"").WaitForExit();
+            var path = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", folder + Path.PathSeparator + path);
+            try
+            {
+                Assert.Equal(0, await new DiskpartFormatter().FormatDrive(new RemovableDataAdapter { TargetDrive = "E:" }));
+                Assert.Contains("select volume 10", File.ReadAllLines(log));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
+            }
         }
 
         [Fact]
@@ -131,7 +177,9 @@ namespace UpdateManager.Tests.Devices
         [Fact]
         public async Task RsScaleMainboardWritesTheThreeCurrencyProfiles()
         {
-            SimpleIoc.Default.Register<IList<Firmware>>(() => new List<Firmware> { Currency("JPY", 7.5m, 0.9m), null, Currency("CHF", 4.4m) });
+            var chf = Currency("CHF", 4.4m);
+            chf.Components = new[] { new FirmwareComponent { Name = "RsScaleR1Display" }, chf.Components[0] };
+            SimpleIoc.Default.Register<IList<Firmware>>(() => new List<Firmware> { Currency("JPY", 7.5m, 0.9m), null, chf });
             try
             {
                 var progress = new ProgressLog();

@@ -35,6 +35,8 @@ namespace UpdateManager.Tests.Devices
 
         public override void Close() => _open = false;
 
+        public override void Dispose() => Close();
+
         public override async Task<byte[]> Read(int length, CancellationToken cancellationToken)
         {
             while (true)

@@ -6,6 +6,7 @@ using UpdateManager.Data.Crc;
 using UpdateManager.Data.Protocols;
 using UpdateManager.Services.Devices;
 using UpdateManager.Services.Devices.Oblatra460Update;
+using UpdateManager.Services.Devices.RapidcountS225R1;
 using UpdateManager.Services.Devices.RapidcountT200R1;
 using UpdateManager.Services.Devices.UpdateBox;
 using Xunit;
@@ -21,7 +22,7 @@ namespace UpdateManager.Tests.Devices
         }
 
         /// <summary>The T200R1 mainboard: board frame and initializer, then 128-byte packets each acknowledged.</summary>
-        private static ScriptedAdapter DoublePowerBoard(byte firstAckByte)
+        private static ScriptedAdapter DoublePowerBoard(byte firstAckByte, byte eighthAckByte = 0)
         {
             var writes = 0;
             return new ScriptedAdapter(frame =>
@@ -35,7 +36,7 @@ namespace UpdateManager.Tests.Devices
                     reply[12] = (byte)reply.Skip(2).Take(9).Sum(b => b);
                     return reply;
                 }
-                return new byte[] { firstAckByte, 0xBB, frame[2], 0x07, 0, 0, 0, 0, 0, 0, 0, 0, 0 };
+                return new byte[] { firstAckByte, 0xBB, frame[2], 0x07, 0, 0, 0, 0, eighthAckByte, 0, 0, 0, 0 };
             });
         }
 
@@ -55,15 +56,24 @@ namespace UpdateManager.Tests.Devices
             Assert.Equal((byte)packets[1].Skip(2).Take(packets[1].Length - 3).Sum(b => b), packets[1].Last());
         }
 
-        [Fact]
+        [Fact(Timeout = 60000)]
         public async Task DoublePowerUpdateFailsWhenTheBoardDeclinesAPacket()
         {
-            var adapter = DoublePowerBoard(0x00);
+            foreach (var adapter in new[] { DoublePowerBoard(0x00), DoublePowerBoard(0x33, 0x01) })
+            {
+                var (result, _) = await TestServices.Run(new RapidcountT200R1Mainboard(), FirmwareBuilder.With("RapidcountT200R1Device", "RapidcountT200R1Mainboard", FirmwareBuilder.Image(100)), adapter);
 
-            var (result, _) = await TestServices.Run(new RapidcountT200R1Mainboard(), FirmwareBuilder.With("RapidcountT200R1Device", "RapidcountT200R1Mainboard", FirmwareBuilder.Image(100)), adapter);
+                Assert.Equal(UpdateResultStatus.Failed, result.Result);
+                Assert.Equal(2 + 4, adapter.Written.Count);
+            }
+        }
 
-            Assert.Equal(UpdateResultStatus.Failed, result.Result);
-            Assert.Equal(2 + 4, adapter.Written.Count);
+        [Fact]
+        public async Task SerialBoardsFailWhenThePackageLacksTheirComponent()
+        {
+            var firmware = FirmwareBuilder.With("AnyDevice", "OtherBoard", FirmwareBuilder.Image(128));
+            foreach (var board in new DeviceComponentBase[] { new Oblatra460UpdateMainboard(), new RapidcountT200R1Mainboard(), new RapidcountS225R1Mainboard() })
+                Assert.Equal(UpdateResultStatus.Failed, (await TestServices.Run(board, firmware, new ScriptedAdapter(frame => null))).Result.Result);
         }
 
         /// <summary>The Oblatra 460: 0x30 echoed, length answered 0x31, each packet echoed between 0x32 and 0x33/0x34, 0x36 echoed.</summary>
@@ -114,6 +124,21 @@ namespace UpdateManager.Tests.Devices
             Assert.Equal(2 + 4, adapter.Written.Count);
         }
 
+        [Fact]
+        public async Task Oblatra460UpdateTriesTheNextAdapterAfterASilentOneAndReleasesOneSilentAtTheLength()
+        {
+            var image = FirmwareBuilder.Image(128);
+            var firmware = FirmwareBuilder.With("Oblatra460UpdateDevice", "Oblatra460UpdateMainboard", image);
+
+            var result = await new Oblatra460UpdateMainboard().UpdateAsync(new UpdateContext(firmware, new ProgressLog(), new[] { new ScriptedAdapter(frame => null), Oblatra460Board(image.Length, false) }));
+            Assert.Equal(UpdateResultStatus.Success, result.Result);
+
+            var silentAtLength = new ScriptedAdapter(frame => frame.Length == 1 ? frame : null);
+            (result, _) = await TestServices.Run(new Oblatra460UpdateMainboard(), firmware, silentAtLength);
+            Assert.Equal(UpdateResultStatus.Failed, result.Result);
+            Assert.False(silentAtLength.IsOpen);
+        }
+
         /// <summary>
         /// The UpdateBox bootloader: the autobaud run is answered by its identifier, every frame
         /// (STX, escaped payload and CRC, ETX) by the command plus 0x80 and a version.
@@ -154,18 +179,18 @@ namespace UpdateManager.Tests.Devices
             return crc.Get();
         }
 
-        private static byte[] IntelHex(byte[] image)
+        private static byte[] IntelHex(byte[] image, string newLine = "\r\n", int badRecord = -1)
         {
             var lines = new List<string>();
             for (var offset = 0; offset < image.Length; offset += 16)
             {
                 var record = new List<byte> { (byte)System.Math.Min(16, image.Length - offset), (byte)(offset >> 8), (byte)offset, 0 };
                 record.AddRange(image.Skip(offset).Take(16));
-                record.Add((byte)(-record.Sum(b => b)));
+                record.Add((byte)(-record.Sum(b => b) + (offset / 16 == badRecord ? 1 : 0)));
                 lines.Add(":" + string.Concat(record.Select(b => b.ToString("X2"))));
             }
             lines.Add(":00000001FF");
-            return System.Text.Encoding.ASCII.GetBytes(string.Concat(lines.Select(l => l + "\r\n")));
+            return System.Text.Encoding.ASCII.GetBytes(string.Concat(lines.Select(l => l + newLine)));
         }
 
         [Fact]
@@ -179,6 +204,11 @@ namespace UpdateManager.Tests.Devices
             Assert.Equal(UpdateResultStatus.Success, result.Result);
             Assert.Equal(100, progress.Last);
             Assert.Equal(image, flash.ToArray());
+
+            flash.Clear();
+            (result, _) = await TestServices.Run(new UpdateBoxMainboard(), FirmwareBuilder.With("UpdateBoxDevice", "UpdateBoxMainboard", IntelHex(image, "\n")), UpdateBoxBootloader(flash, false));
+            Assert.Equal(UpdateResultStatus.Success, result.Result);
+            Assert.Equal(image, flash.ToArray());
         }
 
         [Fact]
@@ -188,6 +218,10 @@ namespace UpdateManager.Tests.Devices
 
             var (result, _) = await TestServices.Run(new UpdateBoxMainboard(), FirmwareBuilder.With("UpdateBoxDevice", "UpdateBoxMainboard", IntelHex(FirmwareBuilder.Image(32))), UpdateBoxBootloader(flash, true));
 
+            Assert.Equal(UpdateResultStatus.Failed, result.Result);
+            Assert.Empty(flash);
+
+            (result, _) = await TestServices.Run(new UpdateBoxMainboard(), FirmwareBuilder.With("UpdateBoxDevice", "UpdateBoxMainboard", IntelHex(FirmwareBuilder.Image(64), badRecord: 0)), UpdateBoxBootloader(flash, false));
             Assert.Equal(UpdateResultStatus.Failed, result.Result);
             Assert.Empty(flash);
         }

@@ -41,7 +41,7 @@ namespace UpdateManager.Services.Devices
                 catch (Exception ex)
                 {
                     ILogger logger = ServiceLocator.Current.GetInstance<ILogger>();
-                    logger.WriteLine(LogLevel.Error, $"Cannot create device '{"TDeviceBase"}'.", ex);
+                    logger.WriteLine(LogLevel.Error, $"Cannot create device '{typeof(TDeviceBase).Name}' board '{boardType.Name}'.", ex);
                 }
             }
 

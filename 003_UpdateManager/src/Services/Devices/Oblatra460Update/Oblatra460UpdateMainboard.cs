@@ -50,22 +50,24 @@ namespace UpdateManager.Services.Devices.Oblatra460Update
 
             context.Progress.Report(new UpdateState { IsConnecting = true });
 
-            // Data.Text holds the image as Base64. A missing value becomes an empty string, which
-            // decodes to zero bytes and is rejected just below.
-            string firmware = context.Firmware.Components.First(x => x.Name == context.ComponentNameReference)?.Data?
+            // Data.Text holds the image as Base64. A missing component or value becomes an empty
+            // string, which decodes to zero bytes and is rejected just below.
+            string firmware = context.Firmware.Components.FirstOrDefault(x => x.Name == context.ComponentNameReference)?.Data?
                 .Text?.FirstOrDefault();
             var firmwareBytes = Convert.FromBase64String(firmware ?? string.Empty);
 
             if (firmwareBytes.Length == 0)
                 return new UpdateResult { Result = UpdateResultStatus.Failed };
 
+            // The adapter being tried, so that the catch below can release it.
+            DataAdapterBase dataAdapter = null;
             try
             {
                 // The first adapter that opens and passes both handshake stages is kept. Adapters
                 // that fail are closed and the next one is tried.
                 foreach (var adapter in context.DataAdapters)
                 {
-                    var dataAdapter = adapter;
+                    dataAdapter = adapter;
 
                     try
                     {
@@ -106,7 +108,7 @@ namespace UpdateManager.Services.Devices.Oblatra460Update
                         if (!readTask.IsCompleted)
                             throw new OperationCanceledException();
 
-                        receivedHandshakeBytes = readTask.Result;
+                        receivedHandshakeBytes = await readTask;
 
                         logger.WriteLine(LogLevel.Debug, $"{nameof(Oblatra460UpdateMainboard)} #3");
                     }
@@ -181,7 +183,7 @@ namespace UpdateManager.Services.Devices.Oblatra460Update
             {
                 var exception = ex;
 
-                DataAdapter?.Dispose();
+                dataAdapter?.Dispose();
 
                 logger.WriteLine(LogLevel.Error, $"Connecting {context.ComponentNameReference} failed.", exception);
 

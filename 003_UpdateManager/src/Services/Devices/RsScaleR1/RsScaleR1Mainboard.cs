@@ -60,6 +60,8 @@ namespace UpdateManager.Services.Devices.RsScaleR1
 
                     try
                     {
+                        // The connection of an earlier entry is closed before the next opens.
+                        if (device != null) await device.CloseAsync(timeout);
                         device = new RsScale();
                         var failCounter = 0;
                         // Makes up to three open attempts. After an exception it waits 1 s and
@@ -92,7 +94,7 @@ namespace UpdateManager.Services.Devices.RsScaleR1
                         {
                             if (firmwareItem != null)
                             {
-                                amountWeights += firmwareItem.Components.First().Data.Currency.Length;
+                                amountWeights += firmwareItem.Components.First(x => x.Name == context.ComponentNameReference).Data.Currency.Length;
                             }
                         }
 
@@ -108,7 +110,7 @@ namespace UpdateManager.Services.Devices.RsScaleR1
 
                         var currencyIndex = round + 1;
                         var weightRound = 0;
-                        foreach (var preparedCurrency in firmwareList[round].Components.First().Data.Currency)
+                        foreach (var preparedCurrency in firmwareComponent.Data.Currency)
                         {
                             context.Progress.Report(new UpdateState { IsConnecting = false, Progress = (int)(percentageBase * weightRoundInstalled) });
 

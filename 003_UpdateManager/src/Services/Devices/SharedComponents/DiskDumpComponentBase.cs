@@ -111,9 +111,10 @@ namespace UpdateManager.Services.Devices.SharedComponents
                     // Fields are taken by position after splitting on single spaces, and each
                     // repeated space yields an empty string. For example, "  Volume 3     E"
                     // splits into "", "", "Volume", "3", four empty strings and "E", which puts
-                    // the number at index 3 and the letter at index 8.
+                    // the number at index 3. The letter is the third field without the empty
+                    // strings, as the padding shrinks when the number has more digits.
                     var volumeNumber = Int32.Parse(spiliungLine[i].Split(new[] {" "},StringSplitOptions.None)[3]);
-                    var driveLetter = spiliungLine[i].Split(new[] { " " }, StringSplitOptions.None)[8];
+                    var driveLetter = spiliungLine[i].Split(new[] { " " }, StringSplitOptions.RemoveEmptyEntries)[2];
 
                     // The colon is removed so that "E:" matches the bare letter. C is never
                     // chosen, and the last matching row wins.

@@ -51,10 +51,11 @@ namespace UpdateManager.Services.Devices.SharedComponents
             {
                 if (rows[i].Contains("Volume"))
                 {
-                    // Splitting on single spaces keeps empty entries, so these positions depend on
-                    // the column padding in diskpart's output.
+                    // Splitting on single spaces keeps empty entries, so the number's position
+                    // depends on the column padding in diskpart's output. The letter is taken
+                    // without the empty entries, as the padding shrinks for longer numbers.
                     var index = int.Parse(rows[i].Split(new [] { " " }, StringSplitOptions.None)[3]); //3rd element 0-3
-                    var label = rows[i].Split(new [] { " " }, StringSplitOptions.None)[8];            //8th element 4-9
+                    var label = rows[i].Split(new [] { " " }, StringSplitOptions.RemoveEmptyEntries)[2]; //3rd non-empty element
                     // A volume is chosen only when its letter equals the target drive without the
                     // colon. C is never chosen. On several matches, the last one wins.
                     if (removableDataAdapter.TargetDrive.Replace(":", "") == label && label != "C") targetDeviceIndex = index;

@@ -47,9 +47,9 @@ namespace UpdateManager.Services.Devices.SharedComponents
                 var logger = CommonServiceLocator.ServiceLocator.Current.GetInstance<ILogger>();
 
                 context.Progress.Report(new UpdateState { IsConnecting = true });
-                // First() throws when no component has that name. This runs before any try block,
-                // so the exception leaves UpdateAsync. Invalid Base64 behaves the same way.
-                var arm = context.Firmware.Components.First(x => x.Name == context.ComponentNameReference)?.Data?.Text?.FirstOrDefault(); // Some devices have 2 *.bin files, need first file always
+                // A missing component gives null, which is rejected below. This runs before any try
+                // block, so invalid Base64 leaves UpdateAsync with its exception.
+                var arm = context.Firmware.Components.FirstOrDefault(x => x.Name == context.ComponentNameReference)?.Data?.Text?.FirstOrDefault(); // Some devices have 2 *.bin files, need first file always
                 // Missing text becomes an empty array, which is rejected below.
                 var bytes = Convert.FromBase64String(arm ?? string.Empty);
                 
@@ -66,6 +66,8 @@ namespace UpdateManager.Services.Devices.SharedComponents
 
                 const int timeoutTime = 5000; // 5 sec.
 
+                // The adapter being tried, so that the catch below can release it.
+                DataAdapterBase triedAdapter = null;
                 try
                 {
                     var frame = this.UpdateModeInitializerFrame;
@@ -96,6 +98,7 @@ namespace UpdateManager.Services.Devices.SharedComponents
                     // one whose reply matches becomes DataAdapter and ends the search.
                     foreach (var adapter in context.DataAdapters)
                     {
+                        triedAdapter = adapter;
                         try
                         {
                             adapter.Open();
@@ -144,7 +147,7 @@ namespace UpdateManager.Services.Devices.SharedComponents
 
                                 if (!response.IsCompleted) throw new OperationCanceledException();
 
-                                received = response.Result;
+                                received = await response;
                                 
                                 string readbytes = string.Empty;
                                 for (int i = 0; i < received.Length; i++)
@@ -204,7 +207,7 @@ namespace UpdateManager.Services.Devices.SharedComponents
                 catch (Exception e)
                 {
                     // Any other exception while connecting ends the whole update as Failed.
-                    this.DataAdapter?.Dispose();
+                    triedAdapter?.Dispose();
                     logger.WriteLine(LogLevel.Error, String.Format("Connecting {0} failed.", context.ComponentNameReference), e);
                     context.Progress.Report(new UpdateState());
                     return new UpdateResult { Result = this.UpdateResult = UpdateResultStatus.Failed };
@@ -273,7 +276,7 @@ namespace UpdateManager.Services.Devices.SharedComponents
                     // and 100 once all are accepted.
                     var onePercentProgress = 100.0 / maximumBodyLength;
                     // A single retry budget is shared by all packets. It is restored to 3 whenever
-                    // a compared byte matches.
+                    // a packet's compared bytes all match.
                     var retry = 3;
 
                     for (var j = 0; j < maximumBodyLength; ++j)
@@ -298,6 +301,7 @@ namespace UpdateManager.Services.Devices.SharedComponents
                         var writeCts = new System.Threading.CancellationTokenSource();
                         writeCts.CancelAfter(writeTimeoutInMilliseconds);
                         await this.DataAdapter.Write(packet.ToArray(), writeCts.Token);
+                        writeCts.Dispose();
                         // With the 400 ms pause after the read, each packet takes at least 800 ms.
                         // So 100 packets need over 80 s.
                         await Task.Delay(400);
@@ -306,6 +310,7 @@ namespace UpdateManager.Services.Devices.SharedComponents
                         var readCts = new System.Threading.CancellationTokenSource();
                         readCts.CancelAfter(readTimeoutInMilliseconds);
                         var responseData = (await this.DataAdapter.Read(13, readCts.Token)).ToArray();
+                        readCts.Dispose();
                         byte[] response = responseData; 
                         responseData = null; 
                         await Task.Delay(400);
@@ -316,7 +321,7 @@ namespace UpdateManager.Services.Devices.SharedComponents
                         // loop's ++j resend the same packet.
                         if (response.Length < 7)
                         {
-                            if (retry-- != 0)
+                            if (retry-- > 0)
                             {
                                 logger.WriteLine(LogLevel.Debug, String.Format("Packet {0} re-sent.", j));
                                 --j;
@@ -359,7 +364,7 @@ namespace UpdateManager.Services.Devices.SharedComponents
                             {
                                 // When response byte 5 is more than 50 above headerSum, the packet
                                 // is resent even if the retry budget is spent.
-                                if (retry-- != 0 || response[5] > headerSum + 50)
+                                if (retry-- > 0 || response[5] > headerSum + 50)
                                 {
                                     logger.WriteLine(LogLevel.Debug, String.Format("Packet {0} re-sent.", j));
                                     --j;
@@ -374,10 +379,9 @@ namespace UpdateManager.Services.Devices.SharedComponents
                             }
                             else
                             {
-                                // Matching bytes before a mismatch restore the budget first.
-                                // Example: bytes 0 to 7 match and byte 8 differs, so retry goes to
-                                // 3 and then 2.
-                                if (retry < 3) retry = 3;
+                                // Only a packet whose compared bytes all match restores the
+                                // budget, so a reply that keeps differing at byte 8 runs it out.
+                                if (i == loopEnd - 1 && retry < 3) retry = 3;
                             }
                         }
 

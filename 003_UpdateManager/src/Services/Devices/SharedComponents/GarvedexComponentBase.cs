@@ -28,12 +28,15 @@ namespace UpdateManager.Services.Devices.SharedComponents
             var components = context.Firmware.Components;
             string encodedComponent = components.First(x => x.Name == context.ComponentNameReference).Data?.Text?.FirstOrDefault();
 
+            // A component without firmware data fails before the drive is touched.
+            if (string.IsNullOrEmpty(encodedComponent))
+                return new UpdateResult { Result = this.UpdateResult = UpdateResultStatus.Failed };
+
             // Load the DataAdapter and cast it
             var removableDataAdapter = context.DataAdapters.First() as RemovableDataAdapter;
 
             // The reference names the firmware file and must be a plain file name
-            var reference = components.First().Reference;
-            // The reference comes from the first component, not from the one matched by name.
+            var reference = components.First(x => x.Name == context.ComponentNameReference).Reference;
             // Rejecting invalid file-name characters keeps path separators out of both paths built
             // from it.
             if (reference != null && reference.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0)
@@ -62,6 +65,8 @@ namespace UpdateManager.Services.Devices.SharedComponents
 
             // Format the drive using the removable DataAdapter
             var formattingCompleted = removableDataAdapter.FormatDrive("FAT32", true, 16 * 1024, "", false);
+            if (!formattingCompleted)
+                return new UpdateResult { Result = this.UpdateResult = UpdateResultStatus.Failed };
 
             await IncrementProgressBarAsync(20, 25, context);
 

@@ -37,9 +37,12 @@ namespace UpdateManager.Services.Devices.SharedComponents
 
             // Formatting erases the drive before extraction, so nothing already on it survives.
             var letter= drive.FormatDrive("FAT32", true, 16384);
+            if (!letter)
+                return new UpdateResult { Result = UpdateResult = UpdateResultStatus.Failed };
             await IncrementProgressBarAsync(20, 25, context);
             var zip = new ZipFile(targetFilePath);
             zip.ExtractAll(drive.TargetDrive);
+            zip.Dispose();
             await IncrementProgressBarAsync(25, 50, context);
 
             // Eject is tried up to 11 times (i runs from 0 to 10), one second apart. If none

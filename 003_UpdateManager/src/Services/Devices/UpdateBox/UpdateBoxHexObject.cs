@@ -20,7 +20,7 @@ namespace UpdateManager.Services.Devices.UpdateBox
             }
 
             // Does not replace _buffer; it parses value into the existing image. A line ends at CR
-            // and LF bytes are dropped, so CRLF files split line by line.
+            // or LF, so CRLF and LF-only files split line by line.
             set
             {
                 var buffer = new byte[1024];
@@ -46,7 +46,7 @@ namespace UpdateManager.Services.Devices.UpdateBox
                             }
 
                             buffer[i] = (byte)t;
-                            if (buffer[i] == '\r')
+                            if (buffer[i] == '\r' || buffer[i] == '\n')
                                 break;
                             if (buffer[i] != '\n')
                                 i++;
@@ -100,10 +100,11 @@ namespace UpdateManager.Services.Devices.UpdateBox
 
 
                             // All record bytes plus the checksum must sum to 0 modulo 256; a
-                            // mismatch sets BufferLength to 0.
+                            // mismatch sets BufferLength to 0 and ends parsing, so it stays 0.
                             if (((checkSum + crc) & 0xff) != 0)
                             {
                                 BufferLength = 0;
+                                endOfFile = true;
                             }
 
 

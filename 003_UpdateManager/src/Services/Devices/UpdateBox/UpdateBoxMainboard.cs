@@ -78,12 +78,17 @@ namespace UpdateManager.Services.Devices.UpdateBox
                 var hexString = firmware.Data?.Text?.FirstOrDefault();
                 var hex = Convert.FromBase64String(hexString ?? string.Empty);
 
-                if (hex.Length == 0) return new UpdateResult { Result = UpdateResultStatus.Failed };
+                if (hex.Length == 0)
+                {
+                    DataAdapter?.Dispose();
+                    return new UpdateResult { Result = UpdateResultStatus.Failed };
+                }
 
                 var updateBoxHex = new UpdateBoxHexObject(hex);
 
 
-                if (_updateBoxBootloader.FlashWrite(updateBoxHex))
+                // A record with a wrong checksum leaves BufferLength at 0, and nothing is flashed.
+                if (updateBoxHex.BufferLength > 0 && _updateBoxBootloader.FlashWrite(updateBoxHex))
                 {
                     logger.WriteLine(LogLevel.Error, "Flash written");
 
@@ -157,11 +162,15 @@ namespace UpdateManager.Services.Devices.UpdateBox
 
                     dataAdapter.Close();
                 }
-                catch (Exception)
+                catch (Exception e)
                 {
-                    DataAdapter?.Dispose();
+                    dataAdapter.Close();
+                    ServiceLocator.Current.GetInstance<ILogger>().WriteLine(LogLevel.Debug, $"Connecting {context.ComponentNameReference} failed on an adapter.", e);
                 }
             }
+
+            // No adapter answered, so no bootloader of a failed adapter is kept.
+            _updateBoxBootloader = null;
         }
     }
 }

@@ -50,13 +50,13 @@ namespace UpdateManager.Services.Devices.SharedComponents.RapidcountS2xx
 
             #region Update firmware.
 
-            var firmwareComponent = context.Firmware.Components.First(x => x.Name == context.ComponentNameReference);
+            var firmwareComponent = context.Firmware.Components.FirstOrDefault(x => x.Name == context.ComponentNameReference);
 
             var base64String = firmwareComponent?.Data?.Text?.FirstOrDefault();
 
             var firmwareContent = Convert.FromBase64String(base64String ?? string.Empty);
 
-            // A missing or empty image fails here, before the helper is started.
+            // A missing component or an empty image fails here, before the helper is started.
             if (firmwareContent.Length == 0)
             {
                 return new UpdateResult { Result = UpdateResultStatus.Failed };
@@ -85,8 +85,8 @@ namespace UpdateManager.Services.Devices.SharedComponents.RapidcountS2xx
                 int maxRetryCounter = 1000; // 1 retry per sec. = 1000sec. = 16:40min.
                 int bytesRead = 1;
 
-                // Polls the pipe once per second while the helper is running.
-                while (!entryProcess.HasExited || (connectionRetryCounter >= maxRetryCounter))
+                // Polls the pipe once per second while the helper is running, until the retry limit.
+                while (!entryProcess.HasExited && connectionRetryCounter < maxRetryCounter)
                 {
                     await Task.Delay(1000);
 
@@ -133,6 +133,7 @@ namespace UpdateManager.Services.Devices.SharedComponents.RapidcountS2xx
                         if (noDevice)
                         {
                             logger.WriteLine(LogLevel.Error, "No device has been found.");
+                            entryProcess.Dispose();
                             return new UpdateResult { Result = UpdateResult = UpdateResultStatus.Failed };
                         }
                     }
@@ -148,10 +149,12 @@ namespace UpdateManager.Services.Devices.SharedComponents.RapidcountS2xx
                 {
                     Trace.WriteLine(DateTime.Now);
                     logger.WriteLine(LogLevel.Debug, "S225275_Interop.exe ended abnormal");
-                    return new UpdateResult { Result = UpdateResult = UpdateResultStatus.Succeed };
+                    entryProcess.Dispose();
+                    return new UpdateResult { Result = UpdateResult = UpdateResultStatus.Failed };
                 }
                 logger.WriteLine(LogLevel.Debug, "S225275_Interop.exe terminated...");
                 pipeServer.Close();
+                entryProcess.Dispose();
                 entryProcess = null;
             }
 
