@@ -1,5 +1,6 @@
 // Stand-in for RawDiskLib (not served here): opens a volume, a physical drive, or the plain file
 // or block device a drive names, and reads its name, size and a geometry derived from the size.
+// The handle stays open until Dispose.
 using System.IO;
 using DeviceIOControlLib.Objects.Disk;
 
@@ -11,8 +12,10 @@ namespace RawDiskLib
         Volume
     }
 
-    public class RawDisk
+    public class RawDisk : System.IDisposable
     {
+        private readonly FileStream _stream;
+
         private const uint BytesPerSector = 512;
         private const uint SectorsPerTrack = 63;
         private const uint TracksPerCylinder = 255;
@@ -41,10 +44,8 @@ namespace RawDiskLib
         private RawDisk(string path, FileAccess access)
         {
             DosDeviceName = path;
-            using (var stream = new FileStream(path, FileMode.Open, access, FileShare.ReadWrite))
-            {
-                SizeBytes = stream.Seek(0, SeekOrigin.End);
-            }
+            _stream = new FileStream(path, FileMode.Open, access, FileShare.ReadWrite);
+            SizeBytes = _stream.Seek(0, SeekOrigin.End);
 
             DiskInfo = new DISK_GEOMETRY
             {
@@ -54,5 +55,7 @@ namespace RawDiskLib
                 Cylinders = SizeBytes / (BytesPerSector * SectorsPerTrack * TracksPerCylinder)
             };
         }
+
+        public void Dispose() => _stream.Dispose();
     }
 }

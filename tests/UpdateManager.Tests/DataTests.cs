@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using UpdateManager.Data;
@@ -125,6 +126,16 @@ namespace UpdateManager.Tests
                 Assert.EndsWith("started", logger.Lines[0]);
                 Assert.EndsWith("failed", logger.Lines[1]);
             }
+        }
+
+        [Fact]
+        public void StartFileWithoutAFolderIsCreatedInTheCurrentOne()
+        {
+            var name = Path.GetRandomFileName();
+            Helper.FileHelper.CreateIfNotExist(name, () => File.WriteAllText(name, "data"));
+
+            Assert.True(File.Exists(name));
+            File.Delete(name);
         }
     }
 }

@@ -47,13 +47,14 @@ namespace UpdateManager.Data
 
         public RawDiskWrapper(char driveLetter, FileAccess access = FileAccess.Read)
         {
-            // Only the name, size and geometry of the RawDisk opened here are kept, and the
-            // wrapper holds no reference to it.
+            // Only the name, size and geometry of the RawDisk opened here are kept; it is closed
+            // once they are read.
             RawDisk rawdisk = new RawDisk(driveLetter, access);
 
             this.DosDeviceName = rawdisk.DosDeviceName;
             this._sizeBytes = rawdisk.SizeBytes;
             this.DiskInfo = rawdisk.DiskInfo;
+            rawdisk.Dispose();
         }
 
         /// <summary>
@@ -70,6 +71,7 @@ namespace UpdateManager.Data
             this.DosDeviceName = rawdisk.DosDeviceName;
             this._sizeBytes = rawdisk.SizeBytes;
             this.DiskInfo = rawdisk.DiskInfo;
+            rawdisk.Dispose();
         }
 
         /// <summary>
@@ -84,6 +86,7 @@ namespace UpdateManager.Data
             this.DosDeviceName = rawdisk.DosDeviceName;
             this._sizeBytes = rawdisk.SizeBytes;
             this.DiskInfo = rawdisk.DiskInfo;
+            rawdisk.Dispose();
 
 
         }

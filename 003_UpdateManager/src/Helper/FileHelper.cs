@@ -22,8 +22,9 @@ namespace UpdateManager.Helper
             if(string.IsNullOrWhiteSpace(filePath))
                 throw new ArgumentNullException("filePath", "Parameter is null or contains string.Empty");
 
-            // The parent directory is created first so createFileAction can write into it.
-            if(!Directory.Exists(Path.GetDirectoryName(filePath)))
+            // The parent directory is created first so createFileAction can write into it. A plain
+            // file name has none and is created in the current directory.
+            if(!string.IsNullOrEmpty(Path.GetDirectoryName(filePath)) && !Directory.Exists(Path.GetDirectoryName(filePath)))
                 Directory.CreateDirectory(Path.GetDirectoryName(filePath));
 
             // createFileAction has to create the file itself. This method only decides whether to

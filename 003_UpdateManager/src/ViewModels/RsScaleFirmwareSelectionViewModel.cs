@@ -470,6 +470,9 @@ namespace UpdateManager.ViewModels
                     // guards would drop these writes.
                     this.OverlayCanNotBeClosed = false;
 
+                    // The update opens the scale itself.
+                    rsScale?.CloseAsync();
+
 
                     // Reset all profile information
                     ResetAllProfils();
@@ -546,7 +549,9 @@ namespace UpdateManager.ViewModels
                     await Task.Run(async () =>
                     {
                         // The token given to Task.Run only stops the task from starting. The loop
-                        // itself checks the cancelToken field, which PreviousView cancels.
+                        // itself checks the cancelToken field, which PreviousView cancels. A scale
+                        // opened by an earlier attempt is closed first.
+                        rsScale?.CloseAsync();
                         rsScale = new rt.Devices.RsScale.RsScale();
 
                         // Disable retry Button form overlay

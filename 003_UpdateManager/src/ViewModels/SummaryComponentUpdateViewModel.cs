@@ -153,11 +153,11 @@ namespace UpdateManager.ViewModels
                 {
                     DocumentList = new List<string>();
 
-                    // .Result waits synchronously for the setting. Directory.GetFiles throws if
-                    // the folder for that language does not exist.
+                    // .Result waits synchronously for the setting. A language without a guides
+                    // folder lists no guides.
                     var language = _settingsRepository.Get<string>("Language").Result;
-                    var documents = Directory.GetFiles(
-                        "C:\\ProgramData\\priledex\\UpdateManager\\guides\\" + language);
+                    var guidesFolder = "C:\\ProgramData\\priledex\\UpdateManager\\guides\\" + language;
+                    var documents = Directory.Exists(guidesFolder) ? Directory.GetFiles(guidesFolder) : new string[0];
                     var searchTerm = SimpleIoc.Default.GetInstance<IDevice<IDeviceComponent>>().Name;
                     foreach (var document in documents)
                     {

@@ -1,4 +1,6 @@
 using System;
+using System.Globalization;
+using System.Linq;
 using System.Windows;
 using UpdateManager.Models;
 using UpdateManager.ViewModels;
@@ -134,25 +136,25 @@ namespace UpdateManager.Views
                 switch (border.Name)
                 {
                     case "BorderProfil1":
-                        if (Profil1Stroke.StrokeDashArray != new DoubleCollection() { 1000 }) 
+                        if (!Profil1Stroke.StrokeDashArray.SequenceEqual(new DoubleCollection() { 1000 })) 
                         {
                             Profil1Stroke.Stroke = System.Windows.Media.Brushes.LightGray;
                         }
                         break;
                     case "BorderProfil2":
-                        if (Profil2Stroke.StrokeDashArray != new DoubleCollection() { 1000 })
+                        if (!Profil2Stroke.StrokeDashArray.SequenceEqual(new DoubleCollection() { 1000 }))
                         {
                             Profil2Stroke.Stroke = System.Windows.Media.Brushes.LightGray;
                         }
                         break;
                     case "BorderProfil3":
-                        if (Profil3Stroke.StrokeDashArray != new DoubleCollection() { 1000 })
+                        if (!Profil3Stroke.StrokeDashArray.SequenceEqual(new DoubleCollection() { 1000 }))
                         {
                             Profil3Stroke.Stroke = System.Windows.Media.Brushes.LightGray;
                         }
                         break;
                     case "tutorialBoxA":
-                        if (tutorialBoxAStroke.StrokeDashArray != new DoubleCollection() { 1000 })
+                        if (!tutorialBoxAStroke.StrokeDashArray.SequenceEqual(new DoubleCollection() { 1000 }))
                         {
                             tutorialBoxAStroke.Stroke = System.Windows.Media.Brushes.Gray;
                             tutorialBoxAText.Text = this.localizer.GetText("RsScaleR1DragAndDropTutorialBoxA1");
@@ -639,9 +641,9 @@ namespace UpdateManager.Views
             {
                 decimal mixLabelVersion;
 
-                // '.' becomes ',' before parsing. A part that does not parse leaves that profile
-                // unchanged.
-                if (decimal.TryParse(labelSplitter[0].Replace(".", ","), out mixLabelVersion))
+                // '.' becomes ',' before parsing as a German decimal, whatever the machine's
+                // culture. A part that does not parse leaves that profile unchanged.
+                if (decimal.TryParse(labelSplitter[0].Replace(".", ","), NumberStyles.Number, CultureInfo.GetCultureInfo("de-DE"), out mixLabelVersion))
                 {
                     this.VersionProfil1.Text = labelSplitter[0];
                     this.VersionProfil1.DataContext = mixLabelVersion;
@@ -650,7 +652,7 @@ namespace UpdateManager.Views
                     this.CloseBtnProfil1.Visibility = Visibility.Visible;
                 }
 
-                if (decimal.TryParse(labelSplitter[1].Replace(".", ","), out mixLabelVersion))
+                if (decimal.TryParse(labelSplitter[1].Replace(".", ","), NumberStyles.Number, CultureInfo.GetCultureInfo("de-DE"), out mixLabelVersion))
                 {
                     this.VersionProfil2.Text = labelSplitter[1];
                     this.VersionProfil2.DataContext = mixLabelVersion;
@@ -659,7 +661,7 @@ namespace UpdateManager.Views
                     this.CloseBtnProfil2.Visibility = Visibility.Visible;
                 }
 
-                if (decimal.TryParse(labelSplitter[2].Replace(".", ","), out mixLabelVersion))
+                if (decimal.TryParse(labelSplitter[2].Replace(".", ","), NumberStyles.Number, CultureInfo.GetCultureInfo("de-DE"), out mixLabelVersion))
                 {
                     this.VersionProfil3.Text = labelSplitter[2];
                     this.VersionProfil3.DataContext = mixLabelVersion;

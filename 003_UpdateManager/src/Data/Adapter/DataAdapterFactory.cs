@@ -23,7 +23,7 @@ namespace UpdateManager.Data.Adapter
         /// <exception cref="System.ArgumentException">Component is null or is not assignable from IDeviceComponent</exception>
         public static IEnumerable<DataAdapterBase> CreateAdapter(Type deviceComponentBase, DataAdapterMetadata dataAdapterMetadata)
         {
-            if (deviceComponentBase == null || deviceComponentBase.IsAssignableFrom(typeof(IDeviceComponent)))
+            if (deviceComponentBase == null || !typeof(IDeviceComponent).IsAssignableFrom(deviceComponentBase))
                 throw new ArgumentException($"Component is null or is not assignable from {nameof(IDeviceComponent)}");
 
             var adapterList = new List<DataAdapterBase>();

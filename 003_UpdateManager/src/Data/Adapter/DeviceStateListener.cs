@@ -76,8 +76,8 @@ namespace UpdateManager.Data.Adapter
             {
                 var targetInstance = e.NewEvent["TargetInstance"] as ManagementBaseObject;
                 // Only entities whose ClassGuid equals the class given to the constructor are
-                // reported. A missing ClassGuid makes the Guid constructor throw.
-                if (targetInstance != null && new Guid((string)targetInstance["ClassGuid"]) == _deviceClass)
+                // reported. An entity without a ClassGuid is not.
+                if (targetInstance != null && Guid.TryParse(targetInstance["ClassGuid"] as string, out var classGuid) && classGuid == _deviceClass)
                 {
                     DeviceChanged.Invoke(this, new DeviceChangedEventArgs
                     {
@@ -97,9 +97,10 @@ namespace UpdateManager.Data.Adapter
         {
             if (DeviceChanged != null)
             {
-                // Removal applies no class filter. Any removed PnP entity whose registry entry has
-                // a FriendlyName is reported.
+                // As on attach, only entities of the class given to the constructor whose registry
+                // entry has a FriendlyName are reported.
                 var targetInstance = (ManagementBaseObject)e.NewEvent.Properties["TargetInstance"].Value;
+                if (!Guid.TryParse(targetInstance["ClassGuid"] as string, out var classGuid) || classGuid != _deviceClass) return;
                 var deviceName = GetDeviceName(targetInstance.Properties["DeviceID"].Value.ToString());
                 // Devices with no registry key or no FriendlyName are not reported.
                 if (string.IsNullOrEmpty(deviceName) || deviceName.Length <= 0) return;

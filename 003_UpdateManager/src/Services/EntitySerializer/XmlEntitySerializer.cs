@@ -40,7 +40,9 @@ namespace UpdateManager.Services.EntitySerializer
         {
             try
             {
-                var serializer = XmlSerializer.FromTypes(new Type[] { typeof(T) })[0];
+                // This constructor's serializer is cached by the framework, so repeated calls
+                // reuse it.
+                var serializer = new XmlSerializer(typeof(T));
                 using (var fileStream = new FileStream(_xmlFilePath, FileMode.Open, FileAccess.Read))
                 using (var xmlReader = XmlReader.Create(fileStream))
                 {

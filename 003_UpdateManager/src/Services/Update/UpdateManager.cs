@@ -115,6 +115,7 @@ namespace UpdateManager.Services.Update
                     {
                         // start polling for firmware updates if there's no new program version available
                         var firmwarePollInterval = await _settings.Get<int>("FirmwarePollInterval");
+                        _firmwarePollTimer?.Dispose();
                         _firmwarePollTimer = new System.Timers.Timer(firmwarePollInterval);
                         _firmwarePollTimer.Elapsed += PollFirmwareUpdates;
                         _firmwarePollTimer.Start();
@@ -260,7 +261,7 @@ namespace UpdateManager.Services.Update
                     var firmwareLogLocale = Path.Combine(workingDirectory, "firmware", language + ".txt");
                     try
                     {
-                        // remove file at first write (new fw)
+                        // remove each language's file at the first package of a poll (new fw)
                         if (!_fwLogFileCleared)
                         {
                             try
@@ -268,7 +269,6 @@ namespace UpdateManager.Services.Update
                                 File.Delete(firmwareLogLocale);
                             }
                             catch (Exception) { /* innocent, ignore delete exception */ }
-                            _fwLogFileCleared = true;
                         }
 
                         string oldContent = string.Empty;
@@ -298,8 +298,9 @@ namespace UpdateManager.Services.Update
                     }
                     catch (Exception) { /* log writing useless, ignore error */}
                 }
-                _fwLogFileCleared = false;
             }
+            // later packages of this poll keep the entries written so far
+            _fwLogFileCleared = true;
         }
 
         public async Task<DownloadState> RequestFirmwareUpdate(string url, string filename, string firmwarePackageDate)
@@ -369,6 +370,7 @@ namespace UpdateManager.Services.Update
         {
             if(disposing)
             {
+                _firmwarePollTimer?.Dispose();
                 _service.Dispose();
             }
         }

@@ -79,10 +79,9 @@ namespace UpdateManager.Services.Update
 
                         try
                         {
-                            // BeginInvoke only queues the delegate on the UI dispatcher and
-                            // returns. This catch sees failures in queuing, not exceptions thrown
-                            // while the delegate runs.
-                            await Task.Run(() => Application.Current.Dispatcher.BeginInvoke(new Action(() =>
+                            // Invoke runs the delegate on the UI dispatcher and waits for it, so
+                            // this catch also sees exceptions thrown while the delegate runs.
+                            await Task.Run(() => Application.Current.Dispatcher.Invoke(new Action(() =>
                             {
                                 // Copy updater to the updater folder.
                                 string basePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), Resources.WorkingDirCompany, Resources.WorkingDirApplication);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Net;
+using System.ServiceModel;
 using System.Threading.Tasks;
 using UpdateManager.Services.Logger;
 using UpdateManager.UpdateWebservice;
@@ -150,7 +151,11 @@ namespace UpdateManager.Services.Update
         {
             if (disposing)
             {
-                _service.Close();
+                // A faulted channel cannot be closed, only aborted.
+                if (_service.State == CommunicationState.Faulted)
+                    _service.Abort();
+                else
+                    _service.Close();
             }
         }
 
