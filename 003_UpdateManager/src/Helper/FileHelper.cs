@@ -24,8 +24,9 @@ namespace UpdateManager.Helper
 
             // The parent directory is created first so createFileAction can write into it. A plain
             // file name has none and is created in the current directory.
-            if(!string.IsNullOrEmpty(Path.GetDirectoryName(filePath)) && !Directory.Exists(Path.GetDirectoryName(filePath)))
-                Directory.CreateDirectory(Path.GetDirectoryName(filePath));
+            var directory = Path.GetDirectoryName(filePath);
+            if(!string.IsNullOrEmpty(directory) && !Directory.Exists(directory))
+                Directory.CreateDirectory(directory);
 
             // createFileAction has to create the file itself. This method only decides whether to
             // call it.

@@ -25,8 +25,8 @@ namespace UpdateManager.Services.Devices.SharedComponents
             await IncrementProgressBarAsync(0, 1, context);
 
             // Read the base64-encoded component text
-            var components = context.Firmware.Components;
-            string encodedComponent = components.First(x => x.Name == context.ComponentNameReference).Data?.Text?.FirstOrDefault();
+            var component = context.Firmware.Components.First(x => x.Name == context.ComponentNameReference);
+            string encodedComponent = component.Data?.Text?.FirstOrDefault();
 
             // A component without firmware data fails before the drive is touched.
             if (string.IsNullOrEmpty(encodedComponent))
@@ -36,7 +36,7 @@ namespace UpdateManager.Services.Devices.SharedComponents
             var removableDataAdapter = context.DataAdapters.First() as RemovableDataAdapter;
 
             // The reference names the firmware file and must be a plain file name
-            var reference = components.First(x => x.Name == context.ComponentNameReference).Reference;
+            var reference = component.Reference;
             // Rejecting invalid file-name characters keeps path separators out of both paths built
             // from it.
             if (reference != null && reference.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0)

@@ -48,8 +48,7 @@ namespace UpdateManager.Services.Devices.UpdateBox
                             buffer[i] = (byte)t;
                             if (buffer[i] == '\r' || buffer[i] == '\n')
                                 break;
-                            if (buffer[i] != '\n')
-                                i++;
+                            i++;
                         }
                         while (i < 1024);
 
