@@ -26,8 +26,8 @@ namespace B2040_Interop
         private void _finalize(bool disposing) {
         }
 
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0) {
-            if (A_0)
+        protected virtual void Dispose(bool disposing) {
+            if (disposing)
             {
                 _finalize(true);
             }
@@ -95,8 +95,8 @@ namespace B2040_Interop
             libb2040.RCB2040Controller_doUpdate(processor);
         }
 
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0) {
-            if (A_0) {
+        protected virtual void Dispose(bool disposing) {
+            if (disposing) {
                 this._finalize(true);
             }
         }
