@@ -181,14 +181,14 @@ namespace S225275_Interop
 
             // The device argument is mapped to its component name, e.g. "RapidcountS225R1Device"
             // becomes "RapidcountS225R1Mainboard".
-            var compononentName = deviceType.Replace("Device", "Mainboard");
+            var componentName = deviceType.Replace("Device", "Mainboard");
             // First throws when no component matches, and the exception ends Main through the
             // outer catch.
-            var component = firmware.Components.First(x => x.Name == compononentName);
-            var hexdata = component?.Data?.Text?.FirstOrDefault() ?? string.Empty;
+            var component = firmware.Components.First(x => x.Name == componentName);
+            var base64Image = component?.Data?.Text?.FirstOrDefault() ?? string.Empty;
             // An absent data text becomes an empty string, which decodes to an empty array and so
             // to null below.
-            var value = Convert.FromBase64String(hexdata);
+            var value = Convert.FromBase64String(base64Image);
             
             if (value.Length == 0)
             {
@@ -253,7 +253,7 @@ namespace S225275_Interop
 
                     bool bComplete = false;
 
-                    int lenght = 0;
+                    int length = 0;
 
                     var port = -1;
                     var bFound = false;
@@ -291,7 +291,7 @@ namespace S225275_Interop
 
                             sRecvBuf = new byte[64];
                             bComplete = false;
-                            lenght = 0;
+                            length = 0;
                             var connectTries = 0;
 
                             // This loop runs until a 64-byte reply starting with CMD_DISCONNECT's
@@ -302,7 +302,7 @@ namespace S225275_Interop
                                 {
                                     Marshal.Copy(sSendBuf, 0, _pSendBuf, sSendBuf.Length);
                                     SioImports.sio_write(port, _pSendBuf, 64);
-                                    lenght = SioImports.sio_read(port, _pRecvBuf, 64);
+                                    length = SioImports.sio_read(port, _pRecvBuf, 64);
                                 }
                                 catch (TimeoutException)
                                 {
@@ -311,7 +311,7 @@ namespace S225275_Interop
                                 {
                                 }
 
-                                if (lenght == 64)
+                                if (length == 64)
                                 {
                                     Marshal.Copy(_pRecvBuf, sRecvBuf, 0, 64);
                                     bComplete = sRecvBuf[0] == (byte)SioImports.COMM_CMD.CMD_DISCONNECT;
@@ -341,25 +341,25 @@ namespace S225275_Interop
                             bComplete = false;
                             while (bComplete == false)
                             {
-                                lenght = 0;
+                                length = 0;
 
                                 try
                                 {
                                     Marshal.Copy(sSendBuf, 0, _pSendBuf, sSendBuf.Length);
                                     SioImports.sio_write(port, _pSendBuf, 64);
-                                    lenght = SioImports.sio_read(port, _pRecvBuf, 64);
+                                    length = SioImports.sio_read(port, _pRecvBuf, 64);
                                 }
                                 catch (Exception)
                                 {
                                 }
 
-                                if (lenght == 0)
+                                if (length == 0)
                                 {
                                     bComplete = true;
                                     break;
                                 }
 
-                                if (lenght == 64)
+                                if (length == 64)
                                 {
                                     Marshal.Copy(_pRecvBuf, sRecvBuf, 0, 64);
                                     // A reply starting with 0xDD also completes the info exchange.
@@ -395,7 +395,7 @@ namespace S225275_Interop
                         return;
                     }
 
-                    /* ' Sync packno*/
+                    // Sync packet number
                     sSendBuf = new byte[64];
                     sSendBuf[0] = (byte)SioImports.COMM_CMD.CMD_SYNC_PACKNO;
                     sSendBuf[4] = 1;
@@ -405,19 +405,19 @@ namespace S225275_Interop
                     bComplete = false;
                     while (bComplete == false)
                     {
-                        lenght = 0;
+                        length = 0;
 
                         try
                         {
                             Marshal.Copy(sSendBuf, 0, _pSendBuf, sSendBuf.Length);
                             SioImports.sio_write(port, _pSendBuf, 64);
-                            lenght = SioImports.sio_read(port, _pRecvBuf, 64);
+                            length = SioImports.sio_read(port, _pRecvBuf, 64);
                         }
                         catch (Exception)
                         {
                         }
 
-                        if (lenght == 64)
+                        if (length == 64)
                         {
                             Marshal.Copy(_pRecvBuf, sRecvBuf, 0, 64);
                             // The sync step waits for a reply whose first byte equals
@@ -430,7 +430,7 @@ namespace S225275_Interop
                     dataSend[1] = 1;
                     pipe.Write(dataSend, 0, dataSend.Length);
 
-                    /* ' Update aprom */
+                    // Update APROM
                     sSendBuf = new byte[64];
 
                     sSendBuf[0] = (byte)SioImports.COMM_CMD.CMD_UPDATE_APROM;
@@ -463,61 +463,61 @@ namespace S225275_Interop
                         sSendBuf[15] = iImageSize.LayoutBytes.Byte4;
                     }
 
-                    var blockNo = GetBlocks(buffer.Length);
-                    var blockInt = 0;
+                    var blockCount = GetBlocks(buffer.Length);
+                    var blockIndex = 0;
                     sRecvBuf = new byte[64];
 
-                    var iaddr = new Union();
+                    var packetNumber = new Union();
                     // The packet number starts at 1 and rises by 2 before each packet, so the
                     // first block is sent as 3, the next as 5, and so on.
-                    iaddr.LayoutInteger.Value = 0x1;
+                    packetNumber.LayoutInteger.Value = 0x1;
 
-                    lenght = 0;
-                    var value = 0;
+                    length = 0;
+                    var imageIndex = 0;
 
-                    for (var j = 0; j < blockNo; j++)
+                    for (var j = 0; j < blockCount; j++)
                     {
-                        iaddr.LayoutInteger.Value += 2;
+                        packetNumber.LayoutInteger.Value += 2;
 
-                        if (iaddr.LayoutInteger.Value <= 255)
+                        if (packetNumber.LayoutInteger.Value <= 255)
                         {
-                            sSendBuf[4] = iaddr.LayoutBytes.Byte1;
+                            sSendBuf[4] = packetNumber.LayoutBytes.Byte1;
                         }
-                        else if (iaddr.LayoutInteger.Value <= 65535)
+                        else if (packetNumber.LayoutInteger.Value <= 65535)
                         {
-                            sSendBuf[4] = iaddr.LayoutBytes.Byte1;
-                            sSendBuf[5] = iaddr.LayoutBytes.Byte2;
+                            sSendBuf[4] = packetNumber.LayoutBytes.Byte1;
+                            sSendBuf[5] = packetNumber.LayoutBytes.Byte2;
                         }
-                        else if (iaddr.LayoutInteger.Value <= 16777215)
+                        else if (packetNumber.LayoutInteger.Value <= 16777215)
                         {
-                            sSendBuf[4] = iaddr.LayoutBytes.Byte1;
-                            sSendBuf[5] = iaddr.LayoutBytes.Byte2;
-                            sSendBuf[6] = iaddr.LayoutBytes.Byte3;
+                            sSendBuf[4] = packetNumber.LayoutBytes.Byte1;
+                            sSendBuf[5] = packetNumber.LayoutBytes.Byte2;
+                            sSendBuf[6] = packetNumber.LayoutBytes.Byte3;
                         }
                         else
                         {
-                            sSendBuf[4] = iaddr.LayoutBytes.Byte1;
-                            sSendBuf[5] = iaddr.LayoutBytes.Byte2;
-                            sSendBuf[6] = iaddr.LayoutBytes.Byte3;
-                            sSendBuf[7] = iaddr.LayoutBytes.Byte4;
+                            sSendBuf[4] = packetNumber.LayoutBytes.Byte1;
+                            sSendBuf[5] = packetNumber.LayoutBytes.Byte2;
+                            sSendBuf[6] = packetNumber.LayoutBytes.Byte3;
+                            sSendBuf[7] = packetNumber.LayoutBytes.Byte4;
                         }
 
                         // The first block keeps bytes 8 to 15 for the image size, so its data
                         // starts at 16; later blocks start at 8.
-                        var i = blockInt > 0 ? 8 : 16;
-                        var blen = 64 - i;
-                        for (var file = i; file < 64; file++)
+                        var dataStart = blockIndex > 0 ? 8 : 16;
+                        var dataLength = 64 - dataStart;
+                        for (var offset = dataStart; offset < 64; offset++)
                         {
-                            var diff = buffer.Length - value;
+                            var diff = buffer.Length - imageIndex;
                             // Only the last block may run past the image end; the bytes after it
                             // are padded with 0xFF.
-                            if (blockInt == (blockNo - 1) && diff < blen)
+                            if (blockIndex == (blockCount - 1) && diff < dataLength)
                             {
-                                sSendBuf[file] = diff > 0 ? buffer[value++] : (byte)0xFF;
+                                sSendBuf[offset] = diff > 0 ? buffer[imageIndex++] : (byte)0xFF;
                             }
                             else
                             {
-                                sSendBuf[file] = buffer[value++];
+                                sSendBuf[offset] = buffer[imageIndex++];
                             }
                         }
 
@@ -530,45 +530,45 @@ namespace S225275_Interop
                             {
                                 Marshal.Copy(sSendBuf, 0, _pSendBuf, sSendBuf.Length);
                                 SioImports.sio_write(port, _pSendBuf, 64);
-                                lenght = SioImports.sio_read(port, _pRecvBuf, 64);
+                                length = SioImports.sio_read(port, _pRecvBuf, 64);
                             }
                             catch (Exception)
                             {
                             }
 
-                            bComplete = lenght == 64;
+                            bComplete = length == 64;
                         }
 
-                        blockInt = (blockInt + 1);
+                        blockIndex++;
                     }
 
                     sSendBuf = new byte[64];
                     sSendBuf[0] = (byte)SioImports.COMM_CMD.CMD_RUN_APROM;
 
                     // Run continues the packet numbering after the last block.
-                    iaddr.LayoutInteger.Value += 2;
+                    packetNumber.LayoutInteger.Value += 2;
 
-                    if (iaddr.LayoutInteger.Value <= 255)
+                    if (packetNumber.LayoutInteger.Value <= 255)
                     {
-                        sSendBuf[4] = iaddr.LayoutBytes.Byte1;
+                        sSendBuf[4] = packetNumber.LayoutBytes.Byte1;
                     }
-                    else if (iaddr.LayoutInteger.Value <= 65535)
+                    else if (packetNumber.LayoutInteger.Value <= 65535)
                     {
-                        sSendBuf[4] = iaddr.LayoutBytes.Byte1;
-                        sSendBuf[5] = iaddr.LayoutBytes.Byte2;
+                        sSendBuf[4] = packetNumber.LayoutBytes.Byte1;
+                        sSendBuf[5] = packetNumber.LayoutBytes.Byte2;
                     }
-                    else if (iaddr.LayoutInteger.Value <= 16777215)
+                    else if (packetNumber.LayoutInteger.Value <= 16777215)
                     {
-                        sSendBuf[4] = iaddr.LayoutBytes.Byte1;
-                        sSendBuf[5] = iaddr.LayoutBytes.Byte2;
-                        sSendBuf[6] = iaddr.LayoutBytes.Byte3;
+                        sSendBuf[4] = packetNumber.LayoutBytes.Byte1;
+                        sSendBuf[5] = packetNumber.LayoutBytes.Byte2;
+                        sSendBuf[6] = packetNumber.LayoutBytes.Byte3;
                     }
                     else
                     {
-                        sSendBuf[4] = iaddr.LayoutBytes.Byte1;
-                        sSendBuf[5] = iaddr.LayoutBytes.Byte2;
-                        sSendBuf[6] = iaddr.LayoutBytes.Byte3;
-                        sSendBuf[7] = iaddr.LayoutBytes.Byte4;
+                        sSendBuf[4] = packetNumber.LayoutBytes.Byte1;
+                        sSendBuf[5] = packetNumber.LayoutBytes.Byte2;
+                        sSendBuf[6] = packetNumber.LayoutBytes.Byte3;
+                        sSendBuf[7] = packetNumber.LayoutBytes.Byte4;
                     }
 
                     // No reply is read after the run command; the port is closed right after
@@ -584,7 +584,7 @@ namespace S225275_Interop
 
                     SioImports.sio_close(port);
 
-                    /* ' Write responce */
+                    // Write response
                     dataSend[0] = 3;
                     dataSend[1] = 1;
                     pipe.Write(dataSend, 0, dataSend.Length);
