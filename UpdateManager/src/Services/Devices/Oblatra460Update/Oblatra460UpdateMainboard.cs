@@ -181,11 +181,9 @@ namespace UpdateManager.Services.Devices.Oblatra460Update
             }
             catch (Exception ex)
             {
-                var exception = ex;
-
                 dataAdapter?.Dispose();
 
-                logger.WriteLine(LogLevel.Error, $"Connecting {context.ComponentNameReference} failed.", exception);
+                logger.WriteLine(LogLevel.Error, $"Connecting {context.ComponentNameReference} failed.", ex);
 
                 return new UpdateResult { Result = UpdateResult = UpdateResultStatus.Failed };
             }
@@ -250,10 +248,9 @@ namespace UpdateManager.Services.Devices.Oblatra460Update
                         cancellationToken = new CancellationTokenSource();
                         cancellationToken.CancelAfter(timeout);
 
-                        var list = response;
                         var bytes = await DataAdapter.Read(1, cancellationToken.Token);
 
-                        list.Add(bytes.FirstOrDefault());
+                        response.Add(bytes.FirstOrDefault());
 
                         logger.WriteLine(LogLevel.Debug, $"{nameof(Oblatra460UpdateMainboard)} #10");
                     }
@@ -261,10 +258,9 @@ namespace UpdateManager.Services.Devices.Oblatra460Update
                     cancellationToken = new CancellationTokenSource();
                     cancellationToken.CancelAfter(timeout);
 
-                    var list2 = response;
                     var bytes2 = await DataAdapter.Read(1, cancellationToken.Token);
 
-                    list2.Add(bytes2.FirstOrDefault());
+                    response.Add(bytes2.FirstOrDefault());
 
                     logger.WriteLine(LogLevel.Debug, $"{nameof(Oblatra460UpdateMainboard)} #11");
 
@@ -355,11 +351,9 @@ namespace UpdateManager.Services.Devices.Oblatra460Update
             }
             catch (Exception ex)
             {
-                var exception = ex;
-
                 DataAdapter?.Dispose();
 
-                logger.WriteLine(LogLevel.Error, $"Updating {context.ComponentNameReference} failed.", exception);
+                logger.WriteLine(LogLevel.Error, $"Updating {context.ComponentNameReference} failed.", ex);
 
                 return new UpdateResult { Result = UpdateResult = UpdateResultStatus.Failed };
             }

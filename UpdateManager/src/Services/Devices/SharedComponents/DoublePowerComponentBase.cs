@@ -103,7 +103,7 @@ namespace UpdateManager.Services.Devices.SharedComponents
                         {
                             adapter.Open();
                         }
-                        catch (Exception e)
+                        catch (Exception)
                         {
                             continue;
                         }
@@ -116,34 +116,31 @@ namespace UpdateManager.Services.Devices.SharedComponents
                             if (this.BoardFrame != null && this.BoardFrame.Length > 0
 )
                             {
-                                var timeoutInMilliseconds = timeoutTime;
                                 var cts = new System.Threading.CancellationTokenSource();
-                                cts.CancelAfter(timeoutInMilliseconds);
+                                cts.CancelAfter(timeoutTime);
 
                                 await adapter.Write(this.BoardFrame, cts.Token);
                             
                                 await Task.Delay(500);
                             }
                             {
-                                var timeoutInMilliseconds = timeoutTime;
                                 var cts = new System.Threading.CancellationTokenSource();
-                                cts.CancelAfter(timeoutInMilliseconds);
+                                cts.CancelAfter(timeoutTime);
                                 await adapter.Write(frame, cts.Token);
                                 
                                 await Task.Delay(500);
                             }                     
                             
                             {
-                                var timeoutInMilliseconds = timeoutTime;
                                 var cts = new System.Threading.CancellationTokenSource();
-                                cts.CancelAfter(timeoutInMilliseconds);
+                                cts.CancelAfter(timeoutTime);
                                 // The delay races the read, so a read that ignores the token still
                                 // gives up after 5 s. A timeout closes this adapter and moves to
                                 // the next.
                                 var timeout = Task.Delay(timeoutTime);                            
                                 var response = adapter.Read(13, cts.Token);                                 
 
-                                var wait = await Task.WhenAny(response, timeout);
+                                await Task.WhenAny(response, timeout);
 
                                 if (!response.IsCompleted) throw new OperationCanceledException();
 
@@ -297,22 +294,18 @@ namespace UpdateManager.Services.Devices.SharedComponents
                         // Open is called before every packet, including resends.
                         this.DataAdapter.Open();
 
-                        var writeTimeoutInMilliseconds = timeoutTime;
                         var writeCts = new System.Threading.CancellationTokenSource();
-                        writeCts.CancelAfter(writeTimeoutInMilliseconds);
+                        writeCts.CancelAfter(timeoutTime);
                         await this.DataAdapter.Write(packet.ToArray(), writeCts.Token);
                         writeCts.Dispose();
                         // With the 400 ms pause after the read, each packet takes at least 800 ms.
                         // So 100 packets need over 80 s.
                         await Task.Delay(400);
 
-                        var readTimeoutInMilliseconds = timeoutTime;
                         var readCts = new System.Threading.CancellationTokenSource();
-                        readCts.CancelAfter(readTimeoutInMilliseconds);
-                        var responseData = (await this.DataAdapter.Read(13, readCts.Token)).ToArray();
+                        readCts.CancelAfter(timeoutTime);
+                        var response = (await this.DataAdapter.Read(13, readCts.Token)).ToArray();
                         readCts.Dispose();
-                        byte[] response = responseData; 
-                        responseData = null; 
                         await Task.Delay(400);
 
                         logger.WriteLine(LogLevel.Debug, String.Format("Packet {0}/{1} length: {2} sent. Received buffer length: {3}.", j, maximumBodyLength - 1, packet.Count(), response.Length));
@@ -338,22 +331,22 @@ namespace UpdateManager.Services.Devices.SharedComponents
                         // The expected ack is built partly from the reply itself: bytes 2, 4, 5
                         // and 6 are echoed. Only index 0, index 1 (except on the last packet) and
                         // the zeros at 8 to 11 are compared against fixed values.
-                        var awaited = new List<byte> { (byte)response[2], 0x07, (byte)response[4], (byte)response[5], (byte)response[6], 0x00, 0x00, 0x00, 0x00, 0x00 };
+                        var awaited = new List<byte> { response[2], 0x07, response[4], response[5], response[6], 0x00, 0x00, 0x00, 0x00, 0x00 };
                         awaited.Add(this.ComputeChecksum(awaited));
                         awaited.Insert(0, 0x33);
                         awaited.Insert(1, 0xBB);
 
                         if (j == maximumBodyLength - 1)
                         {
-                            awaited[1] = (byte)response[1];
-                            awaited[2] = (byte)response[2];
+                            awaited[1] = response[1];
+                            awaited[2] = response[2];
                         }
                         // A reply of 7 to 12 bytes throws IndexOutOfRangeException at these reads.
                         // The general catch then returns Failed.
-                        awaited[3] = (byte)response[3];
+                        awaited[3] = response[3];
 
-                        awaited[7] = (byte)response[7];
-                        awaited[12] = (byte)response[12];
+                        awaited[7] = response[7];
+                        awaited[12] = response[12];
 
                         // Indexes 0 to 11 are compared; the last byte is never compared. The first
                         // mismatch either resends the packet or fails the update.
@@ -394,7 +387,7 @@ namespace UpdateManager.Services.Devices.SharedComponents
                     context.Progress.Report(new UpdateState { Progress = 100 });
                     return new UpdateResult { Result = this.UpdateResult = UpdateResultStatus.Success };
                 }
-                catch (OperationCanceledException e)
+                catch (OperationCanceledException)
                 {
                     // Cancellation only closes the adapter. Other exceptions dispose it.
                     this.DataAdapter?.Close();

@@ -33,8 +33,7 @@ namespace UpdateManager.Services.Devices.UpdateBox
 
         private const int BufferLength = 1024;
         /// <summary>
-        /// Data bytes per flash-write frame. The inner loop in FlashWrite uses a literal 64, so
-        /// both must change together.
+        /// Data bytes per flash-write frame.
         /// </summary>
         private const int BytesPerFrame = 64;
 
@@ -177,7 +176,7 @@ namespace UpdateManager.Services.Devices.UpdateBox
                 return false;
             }
 
-            logger.WriteLine(LogLevel.Debug, $"{nameof(UpdateBoxBootloader)}: ReadBootloaderVersion: wrong answer: {(int)_receiveBuffer[0]} {Encoding.ASCII.GetString(_receiveBuffer),2}");
+            logger.WriteLine(LogLevel.Debug, $"{nameof(UpdateBoxBootloader)}: ReadBootloaderVersion: wrong answer: {_receiveBuffer[0]} {Encoding.ASCII.GetString(_receiveBuffer),2}");
             return false;
         }
 
@@ -225,7 +224,7 @@ namespace UpdateManager.Services.Devices.UpdateBox
             // Terminates the reply for the log. _receiveBufferLength is at most BufferLength - 2,
             // so the index stays inside the buffer.
             _receiveBuffer[_receiveBufferLength] = 0;
-            logger.WriteLine(LogLevel.Debug, $"{nameof(UpdateBoxBootloader)}: ReadTargetFirmwareVersion: wrong answer: {(int)_receiveBuffer[0]} {Encoding.ASCII.GetString(_receiveBuffer),2}");
+            logger.WriteLine(LogLevel.Debug, $"{nameof(UpdateBoxBootloader)}: ReadTargetFirmwareVersion: wrong answer: {_receiveBuffer[0]} {Encoding.ASCII.GetString(_receiveBuffer),2}");
             return false;
         }
 
@@ -267,8 +266,8 @@ namespace UpdateManager.Services.Devices.UpdateBox
                 int index = 0;
                 _sendBuffer[index++] = CmdFlashWriteData;
                 // retVal only counts here and is overwritten by ReceiveFrame. The loop stops at
-                // the image end, so the last frame may be shorter than 64 bytes.
-                for (retVal = 0; retVal < 64; retVal++)
+                // the image end, so the last frame may be shorter than BytesPerFrame bytes.
+                for (retVal = 0; retVal < BytesPerFrame; retVal++)
                 {
                     _sendBuffer[index++] = updateBoxHex.Buffer[dataCounter++];
                     if (dataCounter >= (updateBoxHex.BufferLength))
@@ -311,7 +310,7 @@ namespace UpdateManager.Services.Devices.UpdateBox
                         return false;
                     }
                     _receiveBuffer[_receiveBufferLength] = 0;
-                    logger.WriteLine(LogLevel.Debug, $"{nameof(UpdateBoxBootloader)}: FlashWrite: wrong answer: {(int)_receiveBuffer[0]} {Encoding.ASCII.GetString(_receiveBuffer),2}");
+                    logger.WriteLine(LogLevel.Debug, $"{nameof(UpdateBoxBootloader)}: FlashWrite: wrong answer: {_receiveBuffer[0]} {Encoding.ASCII.GetString(_receiveBuffer),2}");
                     return false;
                 }
             }
@@ -349,7 +348,7 @@ namespace UpdateManager.Services.Devices.UpdateBox
                     return false;
                 }
                 _receiveBuffer[_receiveBufferLength] = 0;
-                logger.WriteLine(LogLevel.Debug, $"{nameof(UpdateBoxBootloader)}: FlashWrite: wrong answer: {(int)_receiveBuffer[0]} {Encoding.ASCII.GetString(_receiveBuffer),2}");
+                logger.WriteLine(LogLevel.Debug, $"{nameof(UpdateBoxBootloader)}: FlashWrite: wrong answer: {_receiveBuffer[0]} {Encoding.ASCII.GetString(_receiveBuffer),2}");
                 return false;
             }
 
@@ -406,7 +405,7 @@ namespace UpdateManager.Services.Devices.UpdateBox
             }
             
             _receiveBuffer[_receiveBufferLength] = 0;
-            logger.WriteLine(LogLevel.Debug, $"{nameof(UpdateBoxBootloader)}: SetAddress: wrong answer: {(int)_receiveBuffer[0]} {Encoding.ASCII.GetString(_receiveBuffer),2}");
+            logger.WriteLine(LogLevel.Debug, $"{nameof(UpdateBoxBootloader)}: SetAddress: wrong answer: {_receiveBuffer[0]} {Encoding.ASCII.GetString(_receiveBuffer),2}");
             return false;
         }
 
@@ -460,8 +459,7 @@ namespace UpdateManager.Services.Devices.UpdateBox
 
             try
             {
-                var sendBuffer = byteTxBuffer.Take(offset).ToArray();
-                _dataAdapter.WriteSync(sendBuffer);
+                _dataAdapter.WriteSync(byteTxBuffer.Take(offset).ToArray());
             }
             catch (Exception)
             {
