@@ -15,11 +15,11 @@ namespace UpdateManager.Helper
         public static string ToFormattedVersion(decimal firmwareVersion)
         {
             var resultStringValue = firmwareVersion.ToString(CultureInfo.InvariantCulture);
-            var splattedVersionValue = resultStringValue.Split('.');
+            var splitVersionValue = resultStringValue.Split('.');
             // This reverses the dot joining. With more than two fractional digits, a dot goes
             // before the last two, so 1.234 gives "1.2.34", while 1.23 and 2 are unchanged.
-            if(splattedVersionValue.Length == 2)
-                return splattedVersionValue[1].Length > 2 
+            if(splitVersionValue.Length == 2)
+                return splitVersionValue[1].Length > 2 
                     ? resultStringValue.Insert(resultStringValue.Length - 2, ".") 
                     : resultStringValue;
             return resultStringValue;

@@ -83,12 +83,12 @@ namespace UpdateManager.Migrations
             // 1.23, while "1.05" stays 1.05.
             if (splittedVersionValue.Length > 2)
             {
-                var stringBuiler = new StringBuilder($"{splittedVersionValue[0]}.");
+                var stringBuilder = new StringBuilder($"{splittedVersionValue[0]}.");
                 for (var i = 1; i < splittedVersionValue.Length; i++)
                 {
-                    stringBuiler.Append(splittedVersionValue[i]);
+                    stringBuilder.Append(splittedVersionValue[i]);
                 }
-                firmwareVersion = stringBuiler.ToString();
+                firmwareVersion = stringBuilder.ToString();
             }
 
             decimal convertedValue;

@@ -239,8 +239,8 @@ namespace UpdateManager.ViewModels
                         {
                             // A failure to report progress is logged and dropped so it does not
                             // interrupt the update.
-                            var Logger = ServiceLocator.Current.GetInstance<ILogger>();
-                            Logger.WriteLine(LogLevel.Error, "Cannot report taskbar progress");
+                            var logger = ServiceLocator.Current.GetInstance<ILogger>();
+                            logger.WriteLine(LogLevel.Error, "Cannot report taskbar progress");
                         }
                     }));
                 }

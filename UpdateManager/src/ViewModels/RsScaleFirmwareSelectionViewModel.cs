@@ -364,18 +364,18 @@ namespace UpdateManager.ViewModels
                 // Matched by string form, so a version must print exactly as the firmware's
                 // Version does. Decimal keeps trailing zeros, so 1.50 prints as "1.50", not "1.5".
                 // The current culture sets the decimal separator.
-                string[] VersionProfil = { VersionProfil1.ToString(), VersionProfil2.ToString(), VersionProfil3.ToString() };
+                string[] versionProfil = { VersionProfil1.ToString(), VersionProfil2.ToString(), VersionProfil3.ToString() };
 
 
-                for (int i = 0; i < VersionProfil.Length; i++)
+                for (int i = 0; i < versionProfil.Length; i++)
                 {
                     // There is no break, so when several firmwares share a version string, the
                     // last one wins.
-                    foreach(var Firmware in _model.Firmwares)
+                    foreach(var firmwareInfo in _model.Firmwares)
                     {
-                        if (VersionProfil[i] == Firmware.Version.ToString())
+                        if (versionProfil[i] == firmwareInfo.Version.ToString())
                         {
-                            firmwareProfil[i] = Firmware;
+                            firmwareProfil[i] = firmwareInfo;
                         }
                     }
                   
@@ -423,7 +423,7 @@ namespace UpdateManager.ViewModels
 
                         // A version of zero means no firmware is wanted for this profile and is
                         // not a failure; decimal zero prints as "0".
-                        isValid = VersionProfil[i] == "0";
+                        isValid = versionProfil[i] == "0";
                         if (!isValid)
                         {
                             // Keep the old profil name and mark the missing version
@@ -434,15 +434,15 @@ namespace UpdateManager.ViewModels
                                     // Example: "EUR" with version 2.1 missing becomes "EUR (V 2.1
                                     // nicht vorhanden)". The version drops to zero, so the next
                                     // press treats this profile as not wanted.
-                                    Profil1 = _oldProfil[0] + " (V " + VersionProfil[0] + " nicht vorhanden)";
+                                    Profil1 = _oldProfil[0] + " (V " + versionProfil[0] + " nicht vorhanden)";
                                     this.VersionProfil1 = decimal.Zero;
                                     break;
                                 case 1:
-                                    Profil2 = _oldProfil[1] + " (V " + VersionProfil[1] + " nicht vorhanden)";
+                                    Profil2 = _oldProfil[1] + " (V " + versionProfil[1] + " nicht vorhanden)";
                                     this.VersionProfil2 = decimal.Zero;
                                     break;
                                 case 2:
-                                    Profil3 = _oldProfil[2] + " (V " + VersionProfil[2] + " nicht vorhanden)";
+                                    Profil3 = _oldProfil[2] + " (V " + versionProfil[2] + " nicht vorhanden)";
                                     this.VersionProfil3 = decimal.Zero;
                                     break;
                                

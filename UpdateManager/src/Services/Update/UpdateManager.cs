@@ -88,8 +88,7 @@ namespace UpdateManager.Services.Update
                     _foundNew = currentVersionNumber < latestVersionNumber;
 
 
-                    var branch = _branch;
-                    var updateDescription = await _service.GetVersionDescription(branch, latestVersion, await _settings.Get<string>("Language"));
+                    var updateDescription = await _service.GetVersionDescription(_branch, latestVersion, await _settings.Get<string>("Language"));
 
                     if (_foundNew)
                     {
@@ -198,17 +197,17 @@ namespace UpdateManager.Services.Update
             if (fwDates == null)
                 return;
 
-            var d2str = await _settings.Get<string>("RecentFirmwareDownload");
-            DateTime d1;
-            if (string.IsNullOrEmpty(d2str) || !DateTime.TryParse(d2str, out d1))
-                d1 = DateTime.MinValue;
+            var recentDownload = await _settings.Get<string>("RecentFirmwareDownload");
+            DateTime recentDownloadDate;
+            if (string.IsNullOrEmpty(recentDownload) || !DateTime.TryParse(recentDownload, out recentDownloadDate))
+                recentDownloadDate = DateTime.MinValue;
      
             var lastFwDate = fwDates.LastOrDefault();
-            DateTime d2;
-            if (string.IsNullOrEmpty(lastFwDate) || !DateTime.TryParse(lastFwDate, out d2))
-                d2 = DateTime.MinValue;
+            DateTime lastReleaseDate;
+            if (string.IsNullOrEmpty(lastFwDate) || !DateTime.TryParse(lastFwDate, out lastReleaseDate))
+                lastReleaseDate = DateTime.MinValue;
 
-            if (d1 >= d2)
+            if (recentDownloadDate >= lastReleaseDate)
             {
                 _logger.WriteLine(LogLevel.Info, $"Nothing to update. All firmware files are up to date.");
                 return;

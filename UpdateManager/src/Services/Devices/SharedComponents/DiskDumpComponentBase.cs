@@ -100,21 +100,21 @@ namespace UpdateManager.Services.Devices.SharedComponents
             // Index 1 is the text after the first "DISKPART>" prompt. It throws if no prompt
             // appears in the output.
             var param = output.Split(new[] {"DISKPART>"}, StringSplitOptions.None)[1];
-            var spiliungLine = param.Split(new[] {"\n"}, StringSplitOptions.None);
+            var splitLines = param.Split(new[] {"\n"}, StringSplitOptions.None);
 
             // The first three lines after the prompt are skipped. Only later lines holding
             // "Volume" are parsed as rows.
-            for (int i = 3; i < spiliungLine.Length; i++)
+            for (int i = 3; i < splitLines.Length; i++)
             {
-                if (spiliungLine[i].Contains("Volume"))
+                if (splitLines[i].Contains("Volume"))
                 {
                     // Fields are taken by position after splitting on single spaces, and each
                     // repeated space yields an empty string. For example, "  Volume 3     E"
                     // splits into "", "", "Volume", "3", four empty strings and "E", which puts
                     // the number at index 3. The letter is the third field without the empty
                     // strings, as the padding shrinks when the number has more digits.
-                    var volumeNumber = Int32.Parse(spiliungLine[i].Split(new[] {" "},StringSplitOptions.None)[3]);
-                    var driveLetter = spiliungLine[i].Split(new[] { " " }, StringSplitOptions.RemoveEmptyEntries)[2];
+                    var volumeNumber = Int32.Parse(splitLines[i].Split(new[] {" "},StringSplitOptions.None)[3]);
+                    var driveLetter = splitLines[i].Split(new[] { " " }, StringSplitOptions.RemoveEmptyEntries)[2];
 
                     // The colon is removed so that "E:" matches the bare letter. C is never
                     // chosen, and the last matching row wins.

@@ -81,17 +81,17 @@ namespace UpdateManager.Services.Devices.SharedComponents
             var rcX500R2 = projectRapidcountX500R2RemovableMainboard.GetType().Name;
             var rcT575 = projectRapidcountT575RemovableMainboard.GetType().Name;
 
-            var RCx500R2Selected = context.ComponentNameReference.Equals(rcX500R2);
-            var RCT575elected = context.ComponentNameReference.Equals(rcT575);
+            var rcX500R2Selected = context.ComponentNameReference.Equals(rcX500R2);
+            var rcT575Selected = context.ComponentNameReference.Equals(rcT575);
 
-            if (RCx500R2Selected)
+            if (rcX500R2Selected)
             {
                 // File.Copy does not create directories, so the folder must exist first. For
                 // example, TargetDrive "E:" with reference "FW12" yields "E:\AIN\FW12.AIN".
                 Directory.CreateDirectory($"{removableDataAdapter.TargetDrive}\\AIN");
                 targetDrive += $@"AIN\" + reference + ".AIN";
             }
-            else if (RCT575elected)
+            else if (rcT575Selected)
             {
                 Directory.CreateDirectory($"{removableDataAdapter.TargetDrive}\\UPFILE");
                 targetDrive += $@"UPFILE\" + reference + ".CSB";

@@ -10,9 +10,9 @@ namespace UpdateManager.Services.Devices.RapidcountT275R1.Demo
         public RapidcountT275R1DemoMainboard()
         {
             // The real board is created only so its priority and steps can be taken over.
-            var rapidcountT275R1Maindboard = new RapidcountT275R1Mainboard();
-            Priority = rapidcountT275R1Maindboard.Priority;
-            Descriptors = rapidcountT275R1Maindboard.Descriptors;
+            var rapidcountT275R1Mainboard = new RapidcountT275R1Mainboard();
+            Priority = rapidcountT275R1Mainboard.Priority;
+            Descriptors = rapidcountT275R1Mainboard.Descriptors;
         }
         #endregion
 
