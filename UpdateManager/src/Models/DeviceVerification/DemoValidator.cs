@@ -19,7 +19,7 @@ using UpdateManager.Services.Devices.RapidcountT275R1.Demo;
 using UpdateManager.Services.Devices.Removable.Demo.RapidcountX300P;
 using UpdateManager.Services.Devices.Removable.Demo.RapidcountX400;
 using UpdateManager.Services.Devices.RapidcountX500R1.Removable.Demo;
-using UpdateManager.Services.Devices.Demo.OblatraSmartSd.Removeable;
+using UpdateManager.Services.Devices.Demo.OblatraSmartSd.Removable;
 using UpdateManager.Services.Devices.OblatraSmartProtect.Removable.Demo;
 using UpdateManager.Services.Devices.OblatraSmartProtectPlus.Removable.Demo;
 using UpdateManager.Services.Devices.OblatraSmartPlus.Demo;

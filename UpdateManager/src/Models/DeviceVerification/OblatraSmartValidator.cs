@@ -8,7 +8,7 @@ using UpdateManager.Services.Devices.OblatraSmartProtect.Removable;
 using UpdateManager.Services.Devices.OblatraSmartProtectPlus.Removable;
 using UpdateManager.Services.Devices.OblatraSmartProUsd;
 using UpdateManager.Services.Devices.OblatraSmartSd.Cable;
-using UpdateManager.Services.Devices.OblatraSmartSd.Removeable;
+using UpdateManager.Services.Devices.OblatraSmartSd.Removable;
 using static UpdateManager.Models.DeviceVerification.ValidationHelper;
 
 namespace UpdateManager.Models.DeviceVerification

@@ -3,7 +3,6 @@ namespace UpdateManager.Services.Devices.OblatraSmartSd.Removable
     using System.Threading.Tasks;
     using UpdateManager.Data.Adapter;
     using UpdateManager.Properties;
-    using UpdateManager.Services.Devices.OblatraSmartSd.Removeable;
 
     /// <summary>
     /// The mainboard of the OblatraSmartProSdRemovableDevice. It shares its description keys with

@@ -10,7 +10,7 @@ namespace UpdateManager.Services.Devices.Demo.OblatraSmartSd.Removable
     /// </summary>
     [DataAdapterConstraint(
         Connection = ConnectionType.Removable)]
-    public class OblatraSmartProSdRemovableDemoMainboard : Removeable.OblatraSmartProSdRemovableDemoComponents
+    public class OblatraSmartProSdRemovableDemoMainboard : OblatraSmartProSdRemovableDemoComponents
     {
         public OblatraSmartProSdRemovableDemoMainboard() :
             base()

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Drawing;
 
-namespace UpdateManager.Services.Devices.Demo.OblatraSmartSd.Removeable
+namespace UpdateManager.Services.Devices.Demo.OblatraSmartSd.Removable
 {
 	/// <summary>
 	/// Base for the boards of the Pro demo device. It adds nothing to DiskDumpComponentBase.

@@ -1,4 +1,4 @@
-namespace UpdateManager.Services.Devices.OblatraSmartSd.Removeable
+namespace UpdateManager.Services.Devices.OblatraSmartSd.Removable
 {
     using System.Threading.Tasks;
     using UpdateManager.Data.Adapter;

@@ -2,7 +2,7 @@ using System.Threading.Tasks;
 using UpdateManager.Data.Adapter;
 using UpdateManager.Services.Devices.SharedComponents;
 
-namespace UpdateManager.Services.Devices.Demo.OblatraSmartSd.Removeable
+namespace UpdateManager.Services.Devices.Demo.OblatraSmartSd.Removable
 {
     /// <summary>
     /// Demo board. DemoComponent only simulates the update, and the three descriptors below label
