@@ -3,13 +3,13 @@ using UpdateManager.Data;
 using UpdateManager.Data.Adapter;
 using UpdateManager.Properties;
 
-namespace UpdateManager.Services.Devices.RapidcountT200R2
+namespace UpdateManager.Services.Devices.RapidcountT200Vd
 {
     /// <summary>
     /// Runs at 38400, four times the 9600 of the IR and LCD boards. The timeouts stay at 8000.
     /// </summary>
     [DataAdapterConstraint(Connection = ConnectionType.Rs232, ReadTimeout = 8000, WriteTimeout = 8000, TransferRate = 38400)]
-    public class RapidcountT200VdMainboard : Devices.RapidcountT200Vd.RapidcountT200VdComponents
+    public class RapidcountT200VdMainboard : RapidcountT200VdComponents
     {
         public RapidcountT200VdMainboard()
         {
