@@ -34,14 +34,14 @@ namespace UpdateManager
 
         private void App_OnStartup(object sender, StartupEventArgs e)
         {
-            var namePipeName = "PriledexUpdateManagerNamedPipe";
+            var pipeName = "PriledexUpdateManagerNamedPipe";
             // A second process with the same name only connects to the running instance's pipe;
             // the connection itself asks that instance to show its window.
             if (Process.GetProcessesByName(Process.GetCurrentProcess().ProcessName).Count() > 1)
             {
                 try
                 {
-                    using (var namedPipeClient = new NamedPipeClientStream(".", namePipeName, PipeDirection.In))
+                    using (var namedPipeClient = new NamedPipeClientStream(".", pipeName, PipeDirection.In))
                     {
                         // Connect without a timeout blocks until the running instance's server
                         // accepts.
@@ -76,7 +76,7 @@ namespace UpdateManager
                 {
                     try
                     {
-                        using (var namedPipeServer = new NamedPipeServerStream(namePipeName, PipeDirection.Out))
+                        using (var namedPipeServer = new NamedPipeServerStream(pipeName, PipeDirection.Out))
                         {
                             namedPipeServer.WaitForConnection();
                             Dispatcher.BeginInvoke(new Action(() => TrayIconClick(this, EventArgs.Empty)));

@@ -110,11 +110,10 @@ namespace UpdateManager.Services.Devices.RsScaleR1
 
                         var currencyIndex = round + 1;
                         var weightRound = 0;
-                        foreach (var preparedCurrency in firmwareComponent.Data.Currency)
+                        foreach (var weight in firmwareComponent.Data.Currency)
                         {
                             context.Progress.Report(new UpdateState { IsConnecting = false, Progress = (int)(percentageBase * weightRoundInstalled) });
 
-                            var weight = preparedCurrency;
                             // Type is matched case-insensitively against "coin", and anything else
                             // counts as a bill. A null Type throws and fails the update.
                             var cashType = weight.Type.ToLower() == "coin" ? CashType.Cashtype_coin : CashType.Cashtype_bill;

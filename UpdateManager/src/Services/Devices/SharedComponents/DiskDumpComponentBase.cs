@@ -99,8 +99,8 @@ namespace UpdateManager.Services.Devices.SharedComponents
             int targetDeviceIndex = Int32.MaxValue;
             // Index 1 is the text after the first "DISKPART>" prompt. It throws if no prompt
             // appears in the output.
-            var param = output.Split(new[] {"DISKPART>"}, StringSplitOptions.None)[1];
-            var splitLines = param.Split(new[] {"\n"}, StringSplitOptions.None);
+            var listing = output.Split(new[] {"DISKPART>"}, StringSplitOptions.None)[1];
+            var splitLines = listing.Split(new[] {"\n"}, StringSplitOptions.None);
 
             // The first three lines after the prompt are skipped. Only later lines holding
             // "Volume" are parsed as rows.
@@ -188,7 +188,7 @@ namespace UpdateManager.Services.Devices.SharedComponents
                 await IncrementProgressBarAsync(80, 100, context);
                 
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 return new UpdateResult{Result = UpdateResultStatus.Failed};
             }
