@@ -42,7 +42,7 @@ namespace UpdateManager.Data.Adapter
                 switch (dataAdapterConstraintAttribute.Connection)
                 {
                     case ConnectionType.Rs232:
-                        adapterList.AddRange(CreateR232DataAdapters(dataAdapterConstraintAttribute));
+                        adapterList.AddRange(CreateRs232DataAdapters(dataAdapterConstraintAttribute));
                         break;
 
                     case ConnectionType.Removable:
@@ -83,12 +83,12 @@ namespace UpdateManager.Data.Adapter
         }
 
         /// <summary>
-        /// Creates the r232 data adapters.
+        /// Creates the RS-232 data adapters.
         /// </summary>
         /// <param name="constraints">The constraints.</param>
         /// <returns>Returns all instances of <see cref="IEnumerable{T}"/> <see cref="T:DataAdapterBase"/> that has
         /// the given component assignable from.</returns>
-        private static IEnumerable<DataAdapterBase> CreateR232DataAdapters(DataAdapterConstraintAttribute constraints)
+        private static IEnumerable<DataAdapterBase> CreateRs232DataAdapters(DataAdapterConstraintAttribute constraints)
         {
             var adapterList = new List<Rs232DataAdapter>();
 
